@@ -1,0 +1,17 @@
+namespace ZenveLin.NetDetect.Core
+{
+    /// <summary>
+    /// 圆角的位置
+    /// </summary>
+    public enum RoundStyle
+    {
+        None,
+        All,
+        Left,
+        Right,
+        Top,
+        Bottom,
+        BottomLeft,
+        BottomRight,
+    }
+}
