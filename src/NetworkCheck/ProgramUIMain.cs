@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using ZenveLin.NetDetect.Core;
 using System.Threading;
+using NetworkCheck.FuncWindow;
 using NetworkCheck.FuncWindow.Check;
 
 namespace NetworkCheck
