@@ -1,0 +1,94 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using ZenveLin.NetDetect.Core;
+
+namespace NetworkCheck
+{
+    static class Program
+    {
+        public delegate void ZenveLinEventHandlerNullParams();
+
+        /// <summary>
+        /// 程序再次启动时置位：已运行的程序弹出窗体并检测
+        /// </summary>
+        public static EventWaitHandle ProgramStarted;
+
+        public static ClientMainForm MainForm;
+
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            bool isCreateNew;
+            ProgramStarted = new EventWaitHandle(false, EventResetMode.AutoReset, "NetworkCheck_ProgramStarted", out isCreateNew);
+            if (!isCreateNew)
+            {
+                //程序已运行，通知其弹出窗体
+                ProgramStarted.Set();
+                return;
+            }
+            if (Array.IndexOf(args, Setting.m_NetworkCheckSUParams) >= 0)
+            {
+                SettingVersionControl.Version = VersionType.SU;
+            }
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            MainForm = new ClientMainForm();
+            Application.Run(MainForm);
+        }
+
+        public static void MainStart_PopUpQRCodeForm()
+        {
+            MainForm.MinimizedToNormal();
+            FormControlHelper.ShowQRCodeForm();
+        }
+
+        public static void SetCheckErrorResult(string result)
+        {
+            MainForm.SetCheckErrorResult(result);
+        }
+
+        public static void SetCopyRightAll()
+        {
+            MainForm.SetBottomeCopyRight();
+        }
+
+        /// <summary>
+        /// 在主窗体面板中显示窗体，替换原来的窗体；检测窗体只有一个实例，已显示时不再重新加入
+        /// </summary>
+        public static void AddMainControl(Form form, bool isNetTestForm)
+        {
+            if (MainForm.InvokeRequired)
+            {
+                MainForm.Invoke(new EventHandler((object a, EventArgs b) =>
+                {
+                    AddMainControl(form, isNetTestForm);
+                }));
+                return;
+            }
+            Panel panel = MainForm.MainFormPanel;
+            if (isNetTestForm && panel.Controls.Contains(form))
+            {
+                form.Show();
+                return;
+            }
+            while (panel.Controls.Count > 0)
+            {
+                Control old = panel.Controls[0];
+                panel.Controls.Remove(old);
+                if (old != form)
+                {
+                    old.Dispose();
+                }
+            }
+            form.TopLevel = false;
+            form.FormBorderStyle = FormBorderStyle.None;
+            form.Dock = DockStyle.Fill;
+            panel.Controls.Add(form);
+            form.Show();
+        }
+    }
+}
