@@ -10,7 +10,7 @@ namespace NetworkCheck
     public class NetWorkCheckList
     {
         /// <summary>
-        /// 未通过的检测,每行 "时间|ID|名称|网络信息"
+        /// 未通过的检测,每行 "时间|ID|名称|详情"
         /// </summary>
         private const string m_CheckLogFileName = "NetWorkCheck_ErrorCheckLog.ini";
         private static object m_checkLogObj = new object();
@@ -23,7 +23,7 @@ namespace NetworkCheck
 
         internal static void WriteCheckLog(NetWorkCheckHandler handler)
         {
-            string line = string.Format("{0}|{1}|{2}|{3}", DateTimeHelper.GetDateTimeNowString(), handler.ID, handler.Name, FormControlHelper.GetLogRecordInfo("", ""));
+            string line = string.Format("{0}|{1}|{2}|{3}", DateTimeHelper.GetDateTimeNowString(), handler.ID, handler.Name, handler.Details);
             lock (m_checkLogObj)
             {
                 StorageHelper.WriteLine(m_CheckLogFileName, true, line);
