@@ -188,6 +188,7 @@ namespace NetworkCheck
         private void InitRepairButtonHandler()
         {
             ButtonHelper.EnterLeaveEffect(btn_repair, Resources.btn_repair, Resources.btn_repair_hover);
+            ButtonRepairHandler = () => Program.AddMainControl(new FuncWindow.Repair.RepairMainForm(FormControlHelper.QRErrorInfo), false);
         }
 
         public void SetRepairButtonVisible(bool visible)
@@ -693,6 +694,7 @@ namespace NetworkCheck
 
         private void SetCheckErrorResultCoreOperation(string result)
         {
+            SetRepairButtonVisible(!string.IsNullOrEmpty(result));
             // A null or empty cause clears the label.
             if (result == null || result.Length <= 0)
             {
