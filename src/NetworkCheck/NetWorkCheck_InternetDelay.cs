@@ -84,7 +84,7 @@ namespace NetworkCheck
             // other checks.
             bool isReport = rate > 50 && rate < 100;
 
-            bool isSend = isReport && !IsSendDelayInfo();
+            bool isSend = isReport && IsSendDelayInfo();
             if (isSend)
             {
                 this._rate = string.Format("_ ({0}%)", rate);
