@@ -4,6 +4,10 @@
 # exits, puts the Windows command stand-ins (stubs/windows) first on PATH and runs the program on
 # $DISPLAY with the arguments given (for example: stubs/start.sh startup).
 # Without a display: xvfb-run -a stubs/start.sh   or   Xvfb :99 & DISPLAY=:99 stubs/start.sh
+# The program and the portal run in the network namespace "networkcheck" (made here, as root), whose
+# default route leads only to a second namespace of ours, "networkcheck-gw": the program sees a
+# connection, but its pings and lookups to the outside fail and nothing leaves this machine.
+# Taking the link down drops the connection: ip -n networkcheck link set nc0 down (up to restore).
 set -e
 root=$(cd "$(dirname "$0")/.." && pwd)
 cd "$root"
@@ -17,6 +21,26 @@ fi
 
 if [ ! -f "$exe" ] || [ -n "$(find NetworkCheck.csproj src stubs -newer "$exe" -type f ! -path 'stubs/portal/*' ! -path 'stubs/windows/*' ! -name start.sh | head -1)" ]; then
     dotnet build NetworkCheck.csproj
+fi
+
+ns=networkcheck
+if [ -z "$NC_IN_NETNS" ]; then
+    if ! ip netns list | grep -qw "^$ns"; then
+        ip netns add $ns
+        ip netns add $ns-gw
+        ip link add nc0 type veth peer name nc1
+        ip link set nc0 netns $ns
+        ip link set nc1 netns $ns-gw
+        ip -n $ns link set lo up
+        ip -n $ns addr add 198.18.0.2/24 dev nc0
+        ip -n $ns link set nc0 up
+        ip -n $ns-gw addr add 198.18.0.1/24 dev nc1
+        ip -n $ns-gw link set nc1 up
+        ip -n $ns route add default via 198.18.0.1
+        mkdir -p /etc/netns/$ns
+        echo "nameserver 127.0.0.1" > /etc/netns/$ns/resolv.conf
+    fi
+    exec ip netns exec $ns env NC_IN_NETNS=1 "$0" "$@"
 fi
 
 python3 stubs/portal/portal.py "$port" &
