@@ -1,0 +1,12 @@
+namespace CyreLin
+{
+    /// <summary>
+    /// 带消息参数的事件
+    /// </summary>
+    public delegate void ExecuteBaseCodeEvent(BaseCode obj);
+
+    /// <summary>
+    /// 无参数的事件
+    /// </summary>
+    public delegate void ExecuteNullParamsEvent();
+}
