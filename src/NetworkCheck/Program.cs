@@ -5,7 +5,7 @@ using ZenveLin.NetDetect.Core;
 
 namespace NetworkCheck
 {
-    static class Program
+    public static class Program
     {
         public delegate void ZenveLinEventHandlerNullParams();
 
