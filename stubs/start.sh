@@ -1,0 +1,60 @@
+#!/bin/bash
+# Starts NetworkCheck on this machine with the stand-ins of stubs/: builds if needed, starts the
+# portal stand-in (stubs/portal/portal.py) as the program's HTTP proxy and stops it when the program
+# exits, puts the Windows command stand-ins (stubs/windows) first on PATH and runs the program on
+# $DISPLAY with the arguments given (for example: stubs/start.sh startup).
+# Without a display: xvfb-run -a stubs/start.sh   or   Xvfb :99 & DISPLAY=:99 stubs/start.sh
+# The program and the portal run in the network namespace "networkcheck" (made here, as root), whose
+# default route leads only to a second namespace of ours, "networkcheck-gw": the program sees a
+# connection, but its pings and lookups to the outside fail and nothing leaves this machine.
+# Taking the link down drops the connection: ip -n networkcheck link set nc0 down (up to restore).
+set -e
+root=$(cd "$(dirname "$0")/.." && pwd)
+cd "$root"
+exe=bin/Debug/net48/NetworkCheck.exe
+port=${PORTAL_PORT:-8899}
+
+if [ -z "$DISPLAY" ]; then
+    echo "start.sh: no DISPLAY; use xvfb-run -a stubs/start.sh" >&2
+    exit 1
+fi
+
+if [ ! -f "$exe" ] || [ -n "$(find NetworkCheck.csproj src stubs -newer "$exe" -type f ! -path 'stubs/portal/*' ! -path 'stubs/windows/*' ! -name start.sh | head -1)" ]; then
+    dotnet build NetworkCheck.csproj
+fi
+
+ns=networkcheck
+if [ -z "$NC_IN_NETNS" ]; then
+    if ! ip netns list | grep -qw "^$ns"; then
+        ip netns add $ns
+        ip netns add $ns-gw
+        ip link add nc0 type veth peer name nc1
+        ip link set nc0 netns $ns
+        ip link set nc1 netns $ns-gw
+        ip -n $ns link set lo up
+        ip -n $ns addr add 198.18.0.2/24 dev nc0
+        ip -n $ns link set nc0 up
+        ip -n $ns-gw addr add 198.18.0.1/24 dev nc1
+        ip -n $ns-gw link set nc1 up
+        ip -n $ns route add default via 198.18.0.1
+        mkdir -p /etc/netns/$ns
+        echo "nameserver 127.0.0.1" > /etc/netns/$ns/resolv.conf
+    fi
+    exec ip netns exec $ns env NC_IN_NETNS=1 "$0" "$@"
+fi
+
+python3 stubs/portal/portal.py "$port" &
+portal=$!
+trap 'kill $portal 2>/dev/null' EXIT
+trap 'exit 130' INT TERM
+for i in $(seq 50); do
+    kill -0 $portal 2>/dev/null || { echo "start.sh: the portal stand-in did not start" >&2; exit 1; }
+    python3 -c "import socket; socket.create_connection(('127.0.0.1', $port), 1)" 2>/dev/null && break
+    sleep 0.1
+done
+
+export http_proxy=http://127.0.0.1:$port/ HTTP_PROXY=http://127.0.0.1:$port/
+export no_proxy=localhost,127.0.0.1 NO_PROXY=localhost,127.0.0.1
+export PATH="$root/stubs/windows:$PATH"
+export MONO_IOMAP=all
+mono "$exe" "$@"
