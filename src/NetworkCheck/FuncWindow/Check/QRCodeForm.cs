@@ -14,11 +14,11 @@ namespace NetworkCheck.FuncWindow.Check
     public class QRCodeForm : Form
     {
         private const int m_QRCodeSize = 240;
-        private const int m_ConnectionCheckInterval = 5000;
 
         private string m_info = "";
         private string m_errorInfo = "";
         private string m_logDetails = "";
+        private NetWorkHelper m_netWork = null;
 
         public QRCodeForm(string url, string info, string errorInfo, string logDetails)
         {
@@ -42,7 +42,13 @@ namespace NetworkCheck.FuncWindow.Check
             // Closing the main window while this form is shown is closing this form.
             Program.MainForm.FormClosing += MainForm_FormClosing;
             FormControlHelper.QRCodeFormHandlerAsyn(m_info, m_logDetails, m_errorInfo);
-            ThreadHelper.Run(ConnectionCheckThread);
+            // The listener is made on a worker thread at start-up and is null until then.
+            m_netWork = Program.MainForm.NetWorkInfo;
+            if (m_netWork != null)
+            {
+                m_netWork.OnNetworkStatusChanged += NetWork_OnNetworkStatusChanged;
+                this.Disposed += delegate { m_netWork.OnNetworkStatusChanged -= NetWork_OnNetworkStatusChanged; };
+            }
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -52,19 +58,16 @@ namespace NetworkCheck.FuncWindow.Check
         }
 
         /// <summary>
-        /// Waits for the connection to come back while the form lives, then hands on once.
+        /// When the connection comes back the form hands on once.
         /// </summary>
-        private void ConnectionCheckThread()
+        private void NetWork_OnNetworkStatusChanged(object sender, NetWorkHelper.NetworkChangedEventArgs e)
         {
-            while (!this.IsDisposed)
+            if (!e.IsNetworkAlive)
             {
-                ThreadHelper.Sleep(m_ConnectionCheckInterval);
-                if (!this.IsDisposed && HttpHelper.IsConnectedWithPing())
-                {
-                    FormControlHelper.SendHandlerAsyn();
-                    return;
-                }
+                return;
             }
+            m_netWork.OnNetworkStatusChanged -= NetWork_OnNetworkStatusChanged;
+            FormControlHelper.SendHandlerAsyn();
         }
 
         #region Windows Form Designer generated code
