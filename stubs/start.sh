@@ -57,4 +57,13 @@ export http_proxy=http://127.0.0.1:$port/ HTTP_PROXY=http://127.0.0.1:$port/
 export no_proxy=localhost,127.0.0.1 NO_PROXY=localhost,127.0.0.1
 export PATH="$root/stubs/windows:$PATH"
 export MONO_IOMAP=all
+export FONTCONFIG_FILE="$root/stubs/fonts.conf"
+# Mono keeps the Windows registry in files: the system name and build the program reads (NetTestHelper.SystemInfo)
+# are written there from this machine's.
+registry="$root/bin/Debug/net48/registry"
+mkdir -p "$registry/LocalMachine/software/microsoft/windows nt/currentversion"
+. /etc/os-release
+printf '<values>\n<value name="ProductName"\ntype="string">%s</value>\n<value name="CurrentBuildNumber"\ntype="string">%s</value>\n</values>\n' \
+    "$PRETTY_NAME" "$(uname -r)" > "$registry/LocalMachine/software/microsoft/windows nt/currentversion/values.xml"
+export MONO_REGISTRY_PATH="$registry"
 mono "$exe" "$@"

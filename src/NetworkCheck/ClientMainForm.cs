@@ -64,6 +64,9 @@ namespace NetworkCheck
             //初始化修复按钮点击事件
             InitRepairButtonHandler();
 
+            //开机启动
+            InitSetStartUp();
+
             //等待程序初始化完毕后，弹出二维码
             System.Threading.ThreadPool.RegisterWaitForSingleObject(Program.ProgramStarted, new WaitOrTimerCallback(OnProgramStarted), null, -1, false);
         }
@@ -188,7 +191,7 @@ namespace NetworkCheck
         private void InitRepairButtonHandler()
         {
             ButtonHelper.EnterLeaveEffect(btn_repair, Resources.btn_repair, Resources.btn_repair_hover);
-            ButtonRepairHandler = () => Program.AddMainControl(new FuncWindow.Repair.RepairMainForm(FormControlHelper.QRErrorInfo), false);
+            ButtonRepairHandler = () => new FuncWindow.Repair.RepairMainForm(FormControlHelper.QRErrorInfo).ShowDialog(this);
         }
 
         public void SetRepairButtonVisible(bool visible)
@@ -614,9 +617,7 @@ namespace NetworkCheck
 
         public void SetMainWifiReportBtnShow(bool show)
         {
-            // The feedback label is always hidden whatever show is; only the update-tip position
-            // follows show.
-            btn_wifiReport.Visible = false;
+            btn_wifiReport.Visible = show;
             SetUpdateTipsPos(show);
         }
 
@@ -694,7 +695,7 @@ namespace NetworkCheck
 
         private void SetCheckErrorResultCoreOperation(string result)
         {
-            SetRepairButtonVisible(!string.IsNullOrEmpty(result));
+            SetRepairButtonVisible(!string.IsNullOrEmpty(result) && !UserInfoHelper.IsInvalidSchoolCode);
             // A null or empty cause clears the label.
             if (result == null || result.Length <= 0)
             {

@@ -57,7 +57,7 @@ namespace NetworkCheck
         }
 
         /// <summary>
-        /// 在主窗体面板中显示窗体，替换原来的窗体；检测窗体只有一个实例，已显示时不再重新加入
+        /// 在主窗体面板中显示窗体，替换原来的窗体（检测窗体只有一个实例，重新加入时再次检测）
         /// </summary>
         public static void AddMainControl(Form form, bool isNetTestForm)
         {
@@ -70,11 +70,6 @@ namespace NetworkCheck
                 return;
             }
             Panel panel = MainForm.MainFormPanel;
-            if (isNetTestForm && panel.Controls.Contains(form))
-            {
-                form.Show();
-                return;
-            }
             while (panel.Controls.Count > 0)
             {
                 Control old = panel.Controls[0];
