@@ -37,7 +37,21 @@ namespace NetworkCheck
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             MainForm = new ClientMainForm();
+            MainForm.Load += (sender, e) => { CreateHandles(MainForm); };
             Application.Run(MainForm);
+        }
+
+        /// <summary>
+        /// 主窗体显示时在界面线程创建全部控件（含隐藏的）的句柄：Mono 中没有句柄的控件 InvokeRequired 为 false，
+        /// 后台线程显示它时句柄会建在后台线程上，控件从此不再绘制、不响应点击
+        /// </summary>
+        private static void CreateHandles(Control control)
+        {
+            IntPtr handle = control.Handle;
+            foreach (Control child in control.Controls)
+            {
+                CreateHandles(child);
+            }
         }
 
         public static void MainStart_PopUpQRCodeForm()
