@@ -33,6 +33,19 @@ namespace NetworkCheck
             ZenveLin.NetDetect.Core.Win32.SendMessage(this.Handle, 274, 61457, 0);
             base.OnMouseUp(e);
         }
+        private bool m_isLoaded = false;
+
+        /// <summary>
+        /// Load is handled once, as on Windows: Mono raises it again each time the window handle is
+        /// recreated (ShowInTaskbar changes when the form is hidden or shown).
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            if (m_isLoaded) return;
+            m_isLoaded = true;
+            base.OnLoad(e);
+        }
+
         /// <summary>
         /// The base handler is not called, so MouseDown subscribers on the form itself are never
         /// raised.

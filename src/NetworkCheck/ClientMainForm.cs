@@ -368,8 +368,10 @@ namespace NetworkCheck
         private void NormalToMinimizedCoreOperation(bool isAuto = false, bool isInit = true)
         {
             m_isPopUp = false;
-            this.Visible = false;
+            // ShowInTaskbar first: changing it recreates the window, which Mono shows again if it
+            // was already hidden.
             ShowInTaskbar = false;
+            this.Visible = false;
             WindowState = FormWindowState.Minimized;
             // The SU version never shows a tray icon, so once hidden it can only be reopened by
             // other means.

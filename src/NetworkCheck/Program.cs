@@ -38,6 +38,8 @@ namespace NetworkCheck
             Application.SetCompatibleTextRenderingDefault(false);
             MainForm = new ClientMainForm();
             MainForm.Load += (sender, e) => { CreateHandles(MainForm); };
+            //Mono 在显示过程中（Load 里）隐藏窗体无效：显示完成后，Load 中已最小化的窗体再隐藏
+            MainForm.Shown += (sender, e) => { if (MainForm.WindowState == FormWindowState.Minimized) MainForm.Visible = false; };
             Application.Run(MainForm);
         }
 
