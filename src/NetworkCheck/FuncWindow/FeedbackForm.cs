@@ -141,7 +141,10 @@ namespace NetworkCheck.FuncWindow
             this.PerformLayout();
         }
 
-        private void InitInputRow(Label label, string labelName, string text, TextBox textBox, string textBoxName, int y)
+        /// <summary>
+        /// 一行输入:左边的名称和右边的输入框(WifiReportForm 也用它排版)
+        /// </summary>
+        internal static void InitInputRow(Label label, string labelName, string text, TextBox textBox, string textBoxName, int y)
         {
             label.AutoSize = true;
             label.BackColor = Color.Transparent;

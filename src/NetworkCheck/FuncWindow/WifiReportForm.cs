@@ -94,11 +94,11 @@ namespace NetworkCheck.FuncWindow
             this.lb_title.Name = "lb_title";
             this.lb_title.Text = "无线网络报修";
 
-            InitInputRow(this.lb_name, "lb_name", "姓名", this.tb_name, "tb_name", 50);
-            InitInputRow(this.lb_phone, "lb_phone", "电话", this.tb_phone, "tb_phone", 85);
-            InitInputRow(this.lb_floor, "lb_floor", "楼号", this.tb_floor, "tb_floor", 120);
-            InitInputRow(this.lb_room, "lb_room", "宿舍", this.tb_room, "tb_room", 155);
-            InitInputRow(this.lb_desc, "lb_desc", "问题", this.tb_desc, "tb_desc", 190);
+            FeedbackForm.InitInputRow(this.lb_name, "lb_name", "姓名", this.tb_name, "tb_name", 50);
+            FeedbackForm.InitInputRow(this.lb_phone, "lb_phone", "电话", this.tb_phone, "tb_phone", 85);
+            FeedbackForm.InitInputRow(this.lb_floor, "lb_floor", "楼号", this.tb_floor, "tb_floor", 120);
+            FeedbackForm.InitInputRow(this.lb_room, "lb_room", "宿舍", this.tb_room, "tb_room", 155);
+            FeedbackForm.InitInputRow(this.lb_desc, "lb_desc", "问题", this.tb_desc, "tb_desc", 190);
             this.tb_desc.Multiline = true;
             this.tb_desc.Size = new Size(200, 70);
 
@@ -142,22 +142,6 @@ namespace NetworkCheck.FuncWindow
             this.Text = "报修";
             this.ResumeLayout(false);
             this.PerformLayout();
-        }
-
-        private void InitInputRow(Label label, string labelName, string text, TextBox textBox, string textBoxName, int y)
-        {
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Font = new Font("微软雅黑", 14F, FontStyle.Regular, GraphicsUnit.Pixel);
-            label.ForeColor = Color.FromArgb(51, 51, 51);
-            label.Location = new Point(20, y + 2);
-            label.Name = labelName;
-            label.Text = text;
-
-            textBox.Font = new Font("微软雅黑", 14F, FontStyle.Regular, GraphicsUnit.Pixel);
-            textBox.Location = new Point(75, y);
-            textBox.Name = textBoxName;
-            textBox.Size = new Size(200, 26);
         }
         #endregion
     }
