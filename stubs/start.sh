@@ -1,8 +1,8 @@
 #!/bin/bash
 # Starts NetworkCheck on this machine with the stand-ins of stubs/: builds if needed, starts the
 # portal stand-in (stubs/portal/portal.py) as the program's HTTP proxy and stops it when the program
-# exits, puts the Windows command stand-ins (stubs/windows) first on PATH and runs the program on
-# $DISPLAY with the arguments given (for example: stubs/start.sh startup).
+# exits, puts the Windows command and browser stand-ins (stubs/windows, stubs/browser) first on PATH
+# and runs the program on $DISPLAY with the arguments given (for example: stubs/start.sh startup).
 # Without a display: xvfb-run -a stubs/start.sh   or   Xvfb :99 & DISPLAY=:99 stubs/start.sh
 # The program and the portal run in the network namespace "networkcheck" (made here, as root), whose
 # default route leads only to a second namespace of ours, "networkcheck-gw": the program sees a
@@ -19,7 +19,7 @@ if [ -z "$DISPLAY" ]; then
     exit 1
 fi
 
-if [ ! -f "$exe" ] || [ -n "$(find NetworkCheck.csproj src stubs -newer "$exe" -type f ! -path 'stubs/portal/*' ! -path 'stubs/windows/*' ! -name start.sh | head -1)" ]; then
+if [ ! -f "$exe" ] || [ -n "$(find NetworkCheck.csproj src stubs -newer "$exe" -type f ! -path 'stubs/portal/*' ! -path 'stubs/windows/*' ! -path 'stubs/browser/*' ! -name start.sh | head -1)" ]; then
     dotnet build NetworkCheck.csproj
 fi
 
@@ -55,7 +55,7 @@ done
 
 export http_proxy=http://127.0.0.1:$port/ HTTP_PROXY=http://127.0.0.1:$port/
 export no_proxy=localhost,127.0.0.1 NO_PROXY=localhost,127.0.0.1
-export PATH="$root/stubs/windows:$PATH"
+export PATH="$root/stubs/windows:$root/stubs/browser:$PATH"
 export MONO_IOMAP=all
 export FONTCONFIG_FILE="$root/stubs/fonts.conf"
 # Mono keeps the Windows registry in files: the system name and build the program reads (NetTestHelper.SystemInfo)

@@ -89,7 +89,7 @@ namespace NetworkCheck
             lock (m_lockSchoolInfo)
             {
                 AddSchool(msg);
-                if (m_dicSchoolCode.Count > m_MaxUDPCheckNUm)
+                if (System.Linq.Enumerable.Sum(m_dicSchoolCode.Values) > m_MaxUDPCheckNUm)
                 {
                     var code = GetMaxValueSchoolCode();
                     if (ZenveLin.NetDetect.Core.StringHelper.IsNullOrWhiteSpace(code))

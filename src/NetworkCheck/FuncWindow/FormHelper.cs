@@ -61,7 +61,7 @@ namespace NetworkCheck.FuncWindow
             DialogResult result = MessageBox.Show(string.Format("发现新版本V{0}，是否立即升级？", version), "发现新版本", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
             if (result == DialogResult.Yes)
             {
-                UpdateFiles.NetWorkCheckUpdate();
+                UpdateFiles.NetWorkCheckUpdate(false);
             }
         }
 

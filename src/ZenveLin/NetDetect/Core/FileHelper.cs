@@ -355,9 +355,9 @@ namespace ZenveLin.NetDetect.Core
                 return _path;
             if (_path.EndsWith(":"))
                 return string.Format("{0}\\", _path);
-            // The trailing backslash is trimmed first because GetDirectoryName("D:\app\bin\")
+            // The trailing separator is trimmed first because GetDirectoryName("D:\app\bin\")
             // returns "D:\app\bin" rather than "D:\app".
-            string path = FileHelper.GetDirectoryName(FileHelper.AppPath.TrimEnd(new char[] { '\\' }));
+            string path = FileHelper.GetDirectoryName(FileHelper.AppPath.TrimEnd(new char[] { '\\', Path.DirectorySeparatorChar }));
             if (!path.EndsWith("\\"))
                 return string.Format("{0}\\", path);
             return path;

@@ -70,7 +70,7 @@ namespace ZenveLin.NetDetect.Core
         {
             //优先获取安装文件
             var file_path = FileHelper.GetCurrentParentPath();
-            // Normalize to a trailing backslash so the suffix test and the later file-name
+            // Normalize to a trailing separator so the suffix test and the later file-name
             // concatenation both work.
             file_path = GetRealPath(file_path);
             // If the tool runs from inside the client's folder, that location wins over the
@@ -86,8 +86,8 @@ namespace ZenveLin.NetDetect.Core
 
         private static string GetRealPath(string path)
         {
-            // Example: "C:\A" becomes "C:\A\", while "C:\A\" is unchanged.
-            return path.EndsWith("\\") ? path : string.Format("{0}\\", path);
+            // Example: "C:\A" becomes "C:\A\", while "C:\A\" is unchanged; on Mono "/a/b\" becomes "/a/b/".
+            return string.Format("{0}{1}", path.TrimEnd('\\', Path.DirectorySeparatorChar), Path.DirectorySeparatorChar);
         }
 
         #endregion

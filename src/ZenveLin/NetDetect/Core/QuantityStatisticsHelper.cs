@@ -18,6 +18,7 @@ namespace ZenveLin.NetDetect.Core
         public static void SendAsyn()
         {
             ThreadHelper.Run(LogHelper.SendStaticsLog);
+            ThreadHelper.Run(OperationLogHelper.Send);
         }
     }
 }
