@@ -7,7 +7,8 @@
 # The program and the portal run in the network namespace "networkcheck" (made here, as root), whose
 # default route leads only to a second namespace of ours, "networkcheck-gw": the program sees a
 # connection, but its pings and lookups to the outside fail and nothing leaves this machine.
-# Taking the link down drops the connection: ip -n networkcheck link set nc0 down (up to restore).
+# Taking the link down drops the connection: ip -n networkcheck link set nc0 down (to restore: up, then
+# ip -n networkcheck route add default via 198.18.0.1, as the default route goes with the link).
 set -e
 root=$(cd "$(dirname "$0")/.." && pwd)
 cd "$root"
