@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -152,6 +154,32 @@ namespace NetworkCheck.Tests
                 Setting.GetUpdateServer_Url = oldUrl;
                 WebRequest.DefaultWebProxy = oldProxy;
                 listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void StatisticsAreSentOnReconnectionAndFailedLinesWaitForTheNextTime()
+        {
+            StorageHelper.WriteLine("S_QRCode_Statics.ini", false, "");
+            StorageHelper.WriteLine("m_operation_log_save.ini", false, "");
+            using (var desk = new HelpDesk { Answer = query => null })
+            {
+                LogHelper.WriteQRCodeStatics("11^^^");
+                OperationLogHelper.Add(DateTimeHelper.GetDateTimeNowString(), EOperationLogType.repairLogType, "修复", "DNS");
+                QuantityStatisticsHelper.SendAsyn();
+                desk.Next("AddRecordLog", query => query["type"] == "2");
+                desk.Next("OperationLog");
+                // A new line waits for the quantity log to be sent; the repair log is rewritten just after its answer.
+                LogHelper.WriteQRCodeStatics("14^^^");
+                Thread.Sleep(500);
+
+                desk.Answer = query => "true";
+                QuantityStatisticsHelper.SendAsyn();
+                var quantity = new[] { desk.Next("AddRecordLog", query => query["type"] == "2"), desk.Next("AddRecordLog", query => query["type"] == "2") };
+                Assert.Equal(new[] { "11^^^", "14^^^" }, quantity.Select(query => query["time"].Split('#')[1]).OrderBy(line => line));
+                NameValueCollection repair = desk.Next("OperationLog");
+                Assert.Equal(new[] { "1", "修复", "DNS" }, new[] { repair["tp"], repair["tt"], repair["dt"].Substring(0, 3) });
+                HelpDesk.Until(() => StorageHelper.ReadFiles("S_QRCode_Statics.ini").Trim() == "" && StorageHelper.ReadFiles("m_operation_log_save.ini").Trim() == "");
             }
         }
     }

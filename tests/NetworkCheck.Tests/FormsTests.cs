@@ -1,9 +1,15 @@
+using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using NetworkCheck.FuncWindow;
 using NetworkCheck.FuncWindow.Check;
 using ZenveLin.NetDetect.Core;
@@ -67,6 +73,137 @@ namespace NetworkCheck.Tests
             Assert.Equal(new double[] { -1, -1, -1 }, new double[] { NetTestHelper.LanWebTime[0], NetTestHelper.LanWebTime[2], NetTestHelper.LanWebTime[3] });
             Assert.Equal(-1, NetTestHelper.WanWebTime[0]);
             Assert.Equal(NetTestHelper.LanWebTime[1], NetTestHelper.WebAverage);
+        }
+
+        [Fact]
+        public void FeedbackSubmitSendsTheUsersDetailsAndKeepsThem()
+        {
+            FeedbackForm form = FeedbackForm.CreateForm();
+            using (var desk = new HelpDesk { Answer = query => null })
+            {
+                Click(form, "btn_submit", "tb_name", "张三", "tb_phone", "13800000000", "tb_floor", "5", "tb_room", "302");
+                NameValueCollection sent;
+                try
+                {
+                    sent = desk.Next("UpdateErrorRecordUser");
+                }
+                finally
+                {
+                    // The sending thread tells of the failed send in a message box and waits for it.
+                    CloseBox("提交失败");
+                    FeedbackForm.CloseForm();
+                }
+                Assert.Equal(new[] { "张三", "13800000000", "5#302" }, new[] { sent["2"], sent["3"], sent["4"] });
+            }
+            Assert.Equal(new[] { "张三", "13800000000", "5#302" }, new[] { InputHelper.GetUserName(), InputHelper.GetTelphone(), InputHelper.GetLocation() });
+        }
+
+        [Fact]
+        public void WifiReportSendsTheTypedFieldsAndTellsOfAFailedSend()
+        {
+            using (var desk = new HelpDesk { Answer = query => null })
+            using (var form = new WifiReportForm())
+            {
+                Click(form, "btn_submit", "tb_name", "张三", "tb_phone", "13800000000", "tb_floor", "5", "tb_room", "302", "tb_desc", "晚上连不上");
+                NameValueCollection sent = desk.Next("SubmitWifiReport");
+                Assert.Equal(new[] { "张三", "13800000000", "5#302", "晚上连不上" }, new[] { sent["2"], sent["3"], sent["4"], sent["5"] });
+                Assert.InRange(DateTime.Parse(sent["6"]), DateTime.Now.AddMinutes(-1), DateTime.Now);
+                Assert.StartsWith("报修信息提交失败", form.Controls.Find("lb_result", true)[0].Text);
+            }
+        }
+
+        [Fact]
+        public void CommentIsAskedForOnlyWhileAFaultIsKeptAndPraiseSendsItsId()
+        {
+            string id = "0";
+            using (var desk = new HelpDesk { Answer = query => query["method"] == "IsReviews2" ? id : "true" })
+            {
+                CommentHelper.ClearSendFailed();
+                StorageHelper.WriteLine("m_UserCommentSaveInfo.ini", false, "");
+                CommentHelper.SendComment("1");
+                Assert.Equal(0, desk.Count);
+
+                // As a reported fault does. A popup needs the main window, which the tests lack: it would throw.
+                CommentHelper.AddRecord();
+                CommentHelper.PopUpForm();
+                desk.Next("IsReviews2");
+
+                id = "7";
+                using (var form = new CommentForm())
+                {
+                    Click(form, "btn_good");
+                    desk.Next("IsReviews2");
+                    NameValueCollection review = desk.Next("Reviews");
+                    Assert.Equal(new[] { "1", "7" }, new[] { review["type"], review["id"] });
+                }
+            }
+        }
+
+        [Fact]
+        public void GameNetworkLogIsSentOnce()
+        {
+            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "lol");
+            // Mono keeps the registry in files; this puts them beside the tests, as start.sh does.
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "registry"));
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Tencent\LOL"))
+            {
+                key.SetValue("InstallPath", dir);
+            }
+            string logs = Path.Combine(dir, @"Game\Logs\Network Logs\");
+            if (Directory.Exists(dir))
+            {
+                Directory.Delete(dir, true);
+            }
+            Directory.CreateDirectory(logs);
+            File.Delete(FileHelper.GetPath("m_LastCheckFile.ini"));
+            File.Delete(FileHelper.GetPath("m_LastCheckFileCreatTime.ini"));
+            // Rows from line 19: elapsed ms, server, bytes in, bytes out, -, -, packets lost, -, ping, ... (14 fields).
+            var log = new List<string> { "2016-06-07T14-56-04_0_Test_Key: network log" };
+            log.AddRange(Enumerable.Repeat("", 17));
+            log.Add("60000,203.0.113.9,0,0,0,0,1,0,50,0,0,0,0,0");
+            log.Add("120000,203.0.113.9,0,0,0,0,3,0,40,0,0,0,0,0");
+            log.Add("180000,203.0.113.9,0,0,0,0,6,0,60,0,0,0,0,0");
+            File.WriteAllLines(Path.Combine(logs, "r3dlog.txt"), log);
+
+            using (var desk = new HelpDesk())
+            {
+                GameHelper.LoLCheckInfoAuto();
+                NameValueCollection sent = desk.Next("sendLOLCheckInfo");
+                // 6 lost in 3 minutes; best ping 40, mean 50.
+                Assert.Equal(new[] { "203.0.113.9", "2", "40", "50", "3" }, new[] { sent["3"], sent["4"], sent["6"], sent["7"], sent["11"] });
+
+                GameHelper.LoLCheckInfoAuto();
+                Assert.Equal(0, desk.Count);
+            }
+        }
+
+        /// <summary>
+        /// Types each text into its box, then clicks as the user does (Mono's PerformClick skips a control not shown).
+        /// </summary>
+        static void Click(Form form, string name, params string[] boxesAndTexts)
+        {
+            for (int i = 0; i < boxesAndTexts.Length; i += 2)
+            {
+                form.Controls.Find(boxesAndTexts[i], true)[0].Text = boxesAndTexts[i + 1];
+            }
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form.Controls.Find(name, true)[0], new object[] { EventArgs.Empty });
+        }
+
+        static void CloseBox(string caption)
+        {
+            Form box = null;
+            HelpDesk.Until(() =>
+            {
+                try
+                {
+                    box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Text == caption);
+                }
+                catch (InvalidOperationException)
+                {
+                }
+                return box != null;
+            }, 150, "no box " + caption);
+            box.Invoke((MethodInvoker)box.Close);
         }
 
         private static int FreePort()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using ZenveLin.NetDetect.Core;
@@ -72,6 +73,21 @@ namespace NetworkCheck.Tests
             Assert.False(DLLRepairHelper.CheckDNS(""));
             Assert.True(DLLRepairHelper.RepairDNS());
             Assert.True(DLLRepairHelper.RepairNetCard() || !DLLRepairHelper.CheckNetCard());
+        }
+
+        [Fact]
+        public void AFailedCheckAfterTheConnectionDropsIsRecordedAsDelay()
+        {
+            StorageHelper.WriteLine("NetWorkCheck_InternetDelay.ini", false, "");
+            StorageHelper.WriteLine("S_NetWorkCheckDelay_Info_Save_File.ini", false, "");
+            using (var desk = new HelpDesk())
+            {
+                // What the main window runs when NetWorkHelper reports the connection lost. The outside
+                // ping fails while the help desk answers, so the check finds a loss of 88%.
+                NetWorkCheckHelper.StartCheckAsyn();
+                NameValueCollection record = desk.Next("AddRecordLog", query => query["type"] == "3");
+                Assert.EndsWith("#11_ (88%)", record["time"]);
+            }
         }
     }
 }
