@@ -48,6 +48,13 @@ namespace NetworkCheck.Tests
         }
 
         [Fact]
+        public void SupplicantResultIsWatchedInTheParentOfTheProgramsFolder()
+        {
+            string parent = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            Assert.Equal(parent + Path.DirectorySeparatorChar, FileWatchLogicHelper.GetFileWatchPath());
+        }
+
+        [Fact]
         public void SchoolCodeIsValidOnlyForAKnownSchool()
         {
             SetCollege("CSDX");
