@@ -102,42 +102,10 @@ namespace NetworkCheck.Tests
         [Fact]
         public void VersionIsComparedWithTheUpdateServersAnswer()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string baseUrl = string.Format("http://127.0.0.1:{0}/", port);
             string netVersion = "";
-            var listener = new HttpListener();
-            listener.Prefixes.Add(baseUrl);
-            listener.Start();
-            var server = new Thread(() =>
+            // The help desk names the update server; its version.txt (a request with no method) holds the newest version.
+            using (new HelpDesk { Answer = query => query["method"] == "GetUpdateUrl" ? "http://appserver.example/update/" : netVersion == "" ? null : netVersion + "\r\n" })
             {
-                try
-                {
-                    while (true)
-                    {
-                        var context = listener.GetContext();
-                        string path = context.Request.Url.AbsolutePath;
-                        byte[] body = Encoding.UTF8.GetBytes(path == "/GetUpdateUrl" ? baseUrl + "update" : path == "/update/version.txt" ? netVersion + "\r\n" : "");
-                        context.Response.StatusCode = body.Length > 0 ? 200 : 404;
-                        context.Response.OutputStream.Write(body, 0, body.Length);
-                        context.Response.Close();
-                    }
-                }
-                catch (Exception)
-                {
-                }
-            });
-            server.IsBackground = true;
-            server.Start();
-
-            string oldUrl = Setting.GetUpdateServer_Url;
-            IWebProxy oldProxy = WebRequest.DefaultWebProxy;
-            try
-            {
-                Setting.GetUpdateServer_Url = baseUrl + "GetUpdateUrl";
-                WebRequest.DefaultWebProxy = null;
                 bool isError = true;
                 string version = "";
 
@@ -155,12 +123,6 @@ namespace NetworkCheck.Tests
                 Assert.True(isError);
 
                 Assert.True(versionHelper.IsSameVersion("1.0", "1.0.0.0", "."));
-            }
-            finally
-            {
-                Setting.GetUpdateServer_Url = oldUrl;
-                WebRequest.DefaultWebProxy = oldProxy;
-                listener.Stop();
             }
         }
 

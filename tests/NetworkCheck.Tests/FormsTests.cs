@@ -39,7 +39,7 @@ namespace NetworkCheck.Tests
         public void NetTestThreadFuncTimesAPageIntoItsSlotAndLeavesAFailedOneUnmeasured()
         {
             HttpListener listener = new HttpListener();
-            int port = FreePort();
+            int port = HelpDesk.FreePort();
             listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
             listener.Start();
             ThreadPool.QueueUserWorkItem(delegate
@@ -59,7 +59,7 @@ namespace NetworkCheck.Tests
                 NetTestForm.NetTestThreadFunc(lan);
 
                 NetTestHelper.NetTestParam wan;
-                wan.url = string.Format("http://127.0.0.1:{0}/", FreePort());
+                wan.url = string.Format("http://127.0.0.1:{0}/", HelpDesk.FreePort());
                 wan.count = 1;
                 wan.isLan = false;
                 NetTestForm.NetTestThreadFunc(wan);
@@ -204,15 +204,6 @@ namespace NetworkCheck.Tests
                 return box != null;
             }, 150, "no box " + caption);
             box.Invoke((MethodInvoker)box.Close);
-        }
-
-        private static int FreePort()
-        {
-            TcpListener socket = new TcpListener(IPAddress.Loopback, 0);
-            socket.Start();
-            int port = ((IPEndPoint)socket.LocalEndpoint).Port;
-            socket.Stop();
-            return port;
         }
     }
 }

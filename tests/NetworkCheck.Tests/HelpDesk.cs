@@ -22,15 +22,21 @@ namespace NetworkCheck.Tests
 
         public HelpDesk()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = FreePort();
             // Mono matches the prefix against the host of the URL asked for, which a proxy gets whole.
             listener.Prefixes.Add(string.Format("http://*:{0}/", port));
             listener.Start();
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
             new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
 
         void Serve()

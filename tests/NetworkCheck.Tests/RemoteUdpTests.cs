@@ -12,21 +12,12 @@ namespace NetworkCheck.Tests
 {
     public class RemoteUdpTests
     {
-        static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
         public void ServiceAnswersDeskAndShowsScreenOnlyWhenAgreed(bool agree)
         {
-            int port = FreePort(), port2 = FreePort();
+            int port = HelpDesk.FreePort(), port2 = HelpDesk.FreePort();
             var service = new Service(port, port2);
             var closed = new ManualResetEvent(false);
             string requestIP = null;
@@ -74,7 +65,7 @@ namespace NetworkCheck.Tests
         [Fact]
         public void TwoSidesExchangeSchoolCode()
         {
-            int askPort = FreePort(), answerPort = FreePort();
+            int askPort = HelpDesk.FreePort(), answerPort = HelpDesk.FreePort();
             var asker = new RecMsg(askPort);
             var answerer = new RecMsg(answerPort);
             string failedIn = null, answer = null;
