@@ -38,6 +38,9 @@ if [ -z "$NC_IN_NETNS" ]; then
         ip -n $ns-gw addr add 198.18.0.1/24 dev nc1
         ip -n $ns-gw link set nc1 up
         ip -n $ns route add default via 198.18.0.1
+        # As Windows keeps 255.255.255.255 on loopback: with the link down, broadcasts go to lo instead of failing.
+        ip -n $ns rule add priority 40000 lookup 100
+        ip -n $ns route add 255.255.255.255/32 dev lo table 100
         mkdir -p /etc/netns/$ns
         echo "nameserver 127.0.0.1" > /etc/netns/$ns/resolv.conf
     fi

@@ -7,6 +7,7 @@ using System.Threading;
 using CyreLin;
 using NetworkCheck.LanUDPComm;
 using Xunit;
+using ZenveLin.NetDetect.Core;
 
 namespace NetworkCheck.Tests
 {
@@ -95,6 +96,25 @@ namespace NetworkCheck.Tests
             Assert.Equal(IPAddress.Loopback, questionFrom);
             Assert.Equal(answerPort, answerTo);
             Assert.Equal("Recieve", failedIn);
+        }
+
+        [Fact]
+        public void LanSchoolCodeIsSavedAfterMoreThanFiveAnswers()
+        {
+            string saved = FileHelper.GetPath("m_UDPHelper_user_College.ini");
+            File.Delete(saved);
+            SUHelper.ReadFile(Path.Combine(Path.GetTempPath(), "no SupplicantResult.ini"));
+            UDPHelper.Init();
+
+            // As a LAN peer answers the broadcast.
+            var peer = new SendMsg(MsgConfig.ListenPort);
+            for (int i = 0; i < 5; i++) peer.SendSingle("RUC", IPAddress.Loopback, MsgConfig.ListenPort);
+            Thread.Sleep(1000);
+            Assert.False(File.Exists(saved));
+
+            peer.SendSingle("RUC", IPAddress.Loopback, MsgConfig.ListenPort);
+            for (int i = 0; i < 50 && UDPHelper.UserUDPCollege != "RUC"; i++) Thread.Sleep(100);
+            Assert.Equal("RUC", StorageHelper.ReadFirstLine("m_UDPHelper_user_College.ini"));
         }
     }
 }
