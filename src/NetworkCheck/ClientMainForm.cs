@@ -764,6 +764,7 @@ namespace NetworkCheck
         {
             if (this.WindowState == FormWindowState.Normal)
             {
+                m_isPopUp = false;
                 WindowState = FormWindowState.Minimized;
                 this.ShowInTaskbar = false;
                 this.Hide();
@@ -771,6 +772,7 @@ namespace NetworkCheck
             }
             if (WindowState == FormWindowState.Minimized)
             {
+                m_isPopUp = true;
                 this.Show();
                 WindowState = FormWindowState.Normal;
                 ZenveLin.NetDetect.Core.FormControlHelper.StartLoadingForm(false);
@@ -781,6 +783,7 @@ namespace NetworkCheck
 
         private void Open_ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            m_isPopUp = true;
             this.Show();
             ShowInTaskbar = true;
             WindowState = FormWindowState.Normal;

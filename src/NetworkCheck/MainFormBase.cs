@@ -49,7 +49,7 @@ namespace NetworkCheck
             ltclose.Size = NetworkCheck.Properties.Resources.shut1.Size;
             ltclose.BackColor = System.Drawing.Color.Transparent;
             ltclose.Size = NetworkCheck.Properties.Resources.shut1.Size;
-            ltclose.Left = Size.Width - NetworkCheck.Properties.Resources.shut1.Size.Width;
+            ltclose.Left = ClientSize.Width - NetworkCheck.Properties.Resources.shut1.Size.Width;
             ltclose.Top = -2;
             ltclose.AutoSize = true;
             ltclose.Image = NetworkCheck.Properties.Resources.shut1;
@@ -178,7 +178,8 @@ namespace NetworkCheck
         {
             this.Visible = false;
             WindowState = FormWindowState.Minimized;
-            notifyIcon1.Visible = false;
+            // The tray icon stays the way back to the hidden window.
+            notifyIcon1.Visible = true;
         }
 
         //左键点击事件：显示主面板
@@ -323,7 +324,7 @@ namespace NetworkCheck
             //添加窗体自定义 窗口样式等信息
             FormBorderStyle = FormBorderStyle.None;
             //设置窗口位置 出现正中心                   
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
             //开启重画缓冲
             this.DoubleBuffered = true;
             //设置背景图片以平铺

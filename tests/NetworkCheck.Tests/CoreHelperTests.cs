@@ -100,6 +100,28 @@ namespace NetworkCheck.Tests
         }
 
         [Fact]
+        public void UploadMarkIsAppendedToTheFileBesideTheProgram()
+        {
+            string name = "CoreHelperTests_upload.txt";
+            File.WriteAllText(FileHelper.GetPath(name), "85\r\n");
+            string cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Path.GetTempPath());
+            try
+            {
+                Assert.False(FileHelper.IsAlreadyUploadFile(name));
+                FileHelper.UpdateLastLineFile(name);
+                Assert.True(FileHelper.IsAlreadyUploadFile(name));
+                Assert.False(File.Exists(name));
+            }
+            finally
+            {
+                File.Delete(name);
+                Directory.SetCurrentDirectory(cwd);
+                File.Delete(FileHelper.GetPath(name));
+            }
+        }
+
+        [Fact]
         public void VersionIsComparedWithTheUpdateServersAnswer()
         {
             string netVersion = "";

@@ -74,12 +74,11 @@ namespace NetworkCheck.FuncWindow
                     return;
                 }
                 long j = 0;
-                // The post-increment makes the first row examined the one after m_LogStartLine.
-                // Keeps the second field of the first row that is neither empty nor the literal
-                // X.X.X.X.
-                while (m_LogStartLine + j++ < lines.GetLongLength(0))
+                // From the first data row on, keeps the second field of the first row that is
+                // neither empty nor the literal X.X.X.X.
+                while (m_LogStartLine + j < lines.GetLongLength(0))
                 {
-                    m_ServerIP = lines[m_LogStartLine + j].Split(',')[1];
+                    m_ServerIP = lines[m_LogStartLine + j++].Split(',')[1];
                     if (!(m_ServerIP == string.Empty || m_ServerIP.Equals("X.X.X.X")))
                     {
                         break;
@@ -430,7 +429,7 @@ namespace NetworkCheck.FuncWindow
                 RegistryKey r1 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Tencent\\LOL\\");
                 if (r1 != null)
                 {
-                    lolInstallPath = r1.GetValue("InstallPath").ToString();
+                    using (r1) lolInstallPath = r1.GetValue("InstallPath").ToString();
                     b1 = true;
                 }
                 if (!b1)
@@ -438,7 +437,7 @@ namespace NetworkCheck.FuncWindow
                     r1 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\WOW6432Node\\Tencent\\LOL\\");
                     if (r1 != null)
                     {
-                        lolInstallPath = r1.GetValue("InstallPath").ToString();
+                        using (r1) lolInstallPath = r1.GetValue("InstallPath").ToString();
                         b1 = true;
                     }
                 }

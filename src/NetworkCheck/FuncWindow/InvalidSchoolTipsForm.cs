@@ -13,7 +13,7 @@ namespace NetworkCheck.FuncWindow {
 
         public InvalidSchoolTipsForm() {
             InitializeComponent();
-            Program.MainForm.SetMainTitle("检测结果：失败", Resources.ico_tick, true);
+            Program.MainForm.SetMainTitle("检测结果：失败", Resources.ico_sigh, true);
             // SU builds report the school name as wrong, and other builds report the installer
             // package.
             string value = Setting.IsSUVersion ? "小锐医生学校名称错误！" : "小锐医生安装包错误！";

@@ -501,9 +501,9 @@ namespace NetworkCheck.FuncWindow
         }
 
         public static string NetTestInfoType = "Auto";
-        private static void Send()
+        private static void Send(object netTestInfoType)
         {
-            string type = NetTestInfoType;
+            string type = (string)netTestInfoType;
 
             string sendMark = "";
             try
@@ -588,10 +588,10 @@ namespace NetworkCheck.FuncWindow
 
         public static void SendNetTestInfo(string type = "")
         {
-            // The type travels through a static field rather than as an argument, and Send copies
-            // it on entry. An empty type is not "auto", so ReportMsg is included.
+            // The type is handed to the sending thread, so a send started next cannot change it. An
+            // empty type is not "auto", so ReportMsg is included.
             NetTestInfoType = type;
-            ThreadHelper.Run(Send);
+            ThreadHelper.Run(Send, type);
         }
 
         public const string DOWNLOADTYPE = "download";

@@ -21,6 +21,8 @@ namespace NetworkCheck.QRCode
             var bmp_img = bm.ToBitmap();
             // White modules become transparent so the code shows over any background.
             bmp_img.MakeTransparent(Color.White);
+            if (middlImg != null)
+                bmp_img = GetQRCodeMiddleImgLogo(bmp_img, writer, text, width, height, middlImg);
             return bmp_img;
         }
 
@@ -55,6 +57,7 @@ namespace NetworkCheck.QRCode
             // White backing first, so logo transparency does not show modules underneath.
             graphics.FillRectangle(Brushes.White, middleImgLeft, middleImgTop, middleImgWidth, middleImgHeight);
             graphics.DrawImage(middlImg, middleImgLeft, middleImgTop, middleImgWidth, middleImgHeight);
+            graphics.Dispose();
             return bmpTemp;
         }
 

@@ -119,8 +119,8 @@ namespace NetworkCheck.QRCode
                 }
             }
 
-            orderPosition.X = firstY;
-            orderPosition.Y = firstX;
+            orderPosition.X = firstX;
+            orderPosition.Y = firstY;
         }
 
         private int sadness = 5;

@@ -25,11 +25,14 @@ namespace ZenveLin.NetDetect.Core
                 e.DrawBackground();
                 e.DrawFocusRectangle();
 
-                e.Graphics.DrawString(list.Items[e.Index].ToString(),
-                e.Font,
-                new SolidBrush(e.ForeColor),
-                e.Bounds.X,
-                e.Bounds.Y + 3);
+                using (SolidBrush brush = new SolidBrush(e.ForeColor))
+                {
+                    e.Graphics.DrawString(list.Items[e.Index].ToString(),
+                    e.Font,
+                    brush,
+                    e.Bounds.X,
+                    e.Bounds.Y + 3);
+                }
                 return;
             };
         }

@@ -233,9 +233,11 @@ namespace ZenveLin.NetDetect.Core
                 // The bytes are written in place from offset 0 and are ASCII, so non-ASCII
                 // characters become '?'. "MZ" keeps the file's first two bytes, and the trailing
                 // zero marks where the reader stops. Bytes after the written length are left as
-                // they were.
+                // they were. At most 60 bytes fit: offset 60 holds where the PE header starts.
                 string contnet = string.Format("MZ{0}\0", content);//指定开头，以及注释，方便BinaryReader读取
                 byte[] myByte = System.Text.Encoding.ASCII.GetBytes(contnet);
+                if (myByte.Length > 60)
+                    throw new ArgumentException("属性内容不能超过57个字符");
                 using (FileStream fs = new FileStream(filename, FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.ReadWrite))
                 {
                     using (BinaryWriter w = new BinaryWriter(fs))

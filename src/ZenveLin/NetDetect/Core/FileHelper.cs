@@ -434,12 +434,11 @@ namespace ZenveLin.NetDetect.Core
             DirectoryInfo dir = new DirectoryInfo(GetPath(folderName));
             List<string> list = new List<string>();
             // The pattern "*key*.txt" matches names that contain the keyword anywhere before the
-            // suffix. Each name then loses its last four characters, e.g. "ping_key.txt" becomes
-            // "ping_key".
+            // suffix. Each name then loses the suffix, e.g. "ping_key.txt" becomes "ping_key".
             foreach (var file in dir.GetFiles(string.Format("*{0}*{1}", fileNameKeyWord, fileSuffix)))
             {
                 //去掉扩展名（.txt）
-                var name = file.Name.Substring(0, file.Name.Length-4);
+                var name = file.Name.Substring(0, file.Name.Length - fileSuffix.Length);
                 list.Add(name);
             }
             return list;
@@ -715,7 +714,8 @@ namespace ZenveLin.NetDetect.Core
             int reslut;
             if (int.TryParse(lastLine, out reslut))
             {
-                WriteFile(fileName, true, string.Format(",{0}", updateInfo));
+                // Written to the file ReadFile found: as given, else relative to AppPath.
+                WriteFile(GetPath(fileName, Exist(fileName)), true, string.Format(",{0}", updateInfo));
             }
             return;
         }

@@ -24,15 +24,24 @@ namespace ZenveLin.NetDetect.Core
             Guid FMTID_SummInfor = new Guid("0000013A-0000-0000-C000-000000000046");
             MessageBox.Show("1");
             // Opened read-write with exclusive sharing. The call needs the file not to be open
-            // elsewhere.
-            ole32.StgOpenStorageEx(filename,
+            // elsewhere; its failure code is thrown.
+            Marshal.ThrowExceptionForHR((int)ole32.StgOpenStorageEx(filename,
                 (uint)STGM.STGM_DIRECT | (uint)STGM.STGM_READWRITE | (uint)STGM.STGM_SHARE_EXCLUSIVE, 3, 0,
-                   IntPtr.Zero, IntPtr.Zero, ref FMTID_SummInfor, ref pPropertySetStorage);
+                   IntPtr.Zero, IntPtr.Zero, ref FMTID_SummInfor, ref pPropertySetStorage));
             MessageBox.Show("2");
             Guid FMTID_SummInfors = new Guid("F29F85E0-4FF9-1068-AB91-08002B27B3D9");
             IPropertyStorage pPropertyStorage = null;
             MessageBox.Show("3");
-            pPropertySetStorage.Create(ref FMTID_SummInfors, IntPtr.Zero, 0, 0x1012, ref pPropertyStorage);
+            try
+            {
+                // The existing set is opened so its other properties stay; Create with the create
+                // flag would replace it.
+                pPropertySetStorage.Open(ref FMTID_SummInfors, (uint)STGM.STGM_READWRITE | (uint)STGM.STGM_SHARE_EXCLUSIVE, out pPropertyStorage);
+            }
+            catch (COMException)
+            {
+                pPropertySetStorage.Create(ref FMTID_SummInfors, IntPtr.Zero, 0, 0x1012, ref pPropertyStorage);
+            }
             MessageBox.Show("4");
             PropSpec propSpec = new PropSpec();
             // Kind 1 selects lookup by numeric ID, so Name_Or_ID carries the SummaryPropId value,
@@ -68,26 +77,36 @@ namespace ZenveLin.NetDetect.Core
             IPropertySetStorage pPropertySetStorage = null;
             Guid FMTID_SummInfor = new Guid("0000013A-0000-0000-C000-000000000046");
             // Reading also opens read-write and exclusive, so it has the same sharing requirement
-            // as writing.
-            ole32.StgOpenStorageEx(filename,
+            // as writing; its failure code is thrown.
+            Marshal.ThrowExceptionForHR((int)ole32.StgOpenStorageEx(filename,
                 (uint)STGM.STGM_DIRECT | (uint)STGM.STGM_READWRITE | (uint)STGM.STGM_SHARE_EXCLUSIVE, 3, 0,
-                   IntPtr.Zero, IntPtr.Zero, ref FMTID_SummInfor, ref pPropertySetStorage);
+                   IntPtr.Zero, IntPtr.Zero, ref FMTID_SummInfor, ref pPropertySetStorage));
             Guid FMTID_SummInfors = new Guid("F29F85E0-4FF9-1068-AB91-08002B27B3D9");
             IPropertyStorage pPropertyStorage = null;
-            pPropertySetStorage.Open(ref FMTID_SummInfors, (uint)STGM.STGM_SHARE_EXCLUSIVE, out pPropertyStorage);
-            PropSpec[] propSpec = new PropSpec[1];
-            propSpec[0].ulKind = 1;
-            propSpec[0].Name_Or_ID = new IntPtr((int)summaryType);
-            PropVariant[] propVariant = new PropVariant[1];
-            pPropertyStorage.ReadMultiple(1, propSpec, propVariant);
-            // The value is read as a UTF-16 string pointer, so this only suits string-typed
-            // properties.
-            string filetype = Marshal.PtrToStringUni(propVariant[0].pointerValue);
-            Marshal.ReleaseComObject(pPropertySetStorage);
-            pPropertySetStorage = null;
-            Marshal.ReleaseComObject(pPropertyStorage);
-            pPropertyStorage = null;
-            return filetype;
+            try
+            {
+                pPropertySetStorage.Open(ref FMTID_SummInfors, (uint)STGM.STGM_SHARE_EXCLUSIVE, out pPropertyStorage);
+                PropSpec[] propSpec = new PropSpec[1];
+                propSpec[0].ulKind = 1;
+                propSpec[0].Name_Or_ID = new IntPtr((int)summaryType);
+                PropVariant[] propVariant = new PropVariant[1];
+                pPropertyStorage.ReadMultiple(1, propSpec, propVariant);
+                // The value is read as a UTF-16 string pointer, so this only suits string-typed
+                // properties. The variant's buffer is freed once copied.
+                string filetype = Marshal.PtrToStringUni(propVariant[0].pointerValue);
+                ole32.PropVariantClear(ref propVariant[0]);
+                return filetype;
+            }
+            finally
+            {
+                // Released also when Open or ReadMultiple throws, so the exclusive hold on the
+                // file ends.
+                Marshal.ReleaseComObject(pPropertySetStorage);
+                pPropertySetStorage = null;
+                if (pPropertyStorage != null)
+                    Marshal.ReleaseComObject(pPropertyStorage);
+                pPropertyStorage = null;
+            }
         }
 
     }

@@ -90,6 +90,9 @@ namespace ZenveLin.NetDetect.Core
             {
                 ThreadHelper.Sleep(1000);
             }
+            // Cleared before the callback, which reads the file afresh: a change from here on
+            // starts a new wait.
+            IsHasChanged = false;
             try
             {
                 if (m_callBackHandler != null&& m_sender != null&& m_e != null)
@@ -100,8 +103,6 @@ namespace ZenveLin.NetDetect.Core
             catch (Exception)
             {
             }
-            // Clearing the flag after the callback lets the next change start a new wait.
-            IsHasChanged = false;
         }
         /// <summary>
         /// 关闭监听

@@ -27,8 +27,9 @@ namespace ZenveLin.NetDetect.Core
             var key_soft_ware = local_mechine.OpenSubKey("SOFTWARE");
             if (key_soft_ware == null) return null;
             var key_zenvelin = key_soft_ware.OpenSubKey("锐捷网络");
+            key_soft_ware.Close();
             if (key_zenvelin == null) return null;
-            return key_zenvelin.OpenSubKey(m_SuFolder);
+            using (key_zenvelin) return key_zenvelin.OpenSubKey(m_SuFolder);
         }
 
         /// <summary>
@@ -52,6 +53,7 @@ namespace ZenveLin.NetDetect.Core
                 // again on the next call.
                 if (reg_su == null) return defaultPath;
                 var reg_su_path = reg_su.GetValue("Path");
+                reg_su.Close();
                 m_SuPath = reg_su_path == null ? defaultPath : reg_su_path.ToString();
                 return m_SuPath;
             }

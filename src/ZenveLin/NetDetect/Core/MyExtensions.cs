@@ -44,7 +44,7 @@ namespace ZenveLin.NetDetect.Core
         public static DateTime ToNowTime(this DateTime dtime)
         {
             DateTime stime = DateTime.Now;
-            return new DateTime(stime.Year, DateTime.Now.Month, DateTime.Now.Day, dtime.Hour, dtime.Minute, dtime.Second);
+            return new DateTime(stime.Year, stime.Month, stime.Day, dtime.Hour, dtime.Minute, dtime.Second);
         }
 
         public static string ReplaceLogStr(this string str)//替换日志的

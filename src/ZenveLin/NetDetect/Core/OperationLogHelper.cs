@@ -31,8 +31,8 @@ namespace ZenveLin.NetDetect.Core
         private static OperationLogClass GetLog(string str)
         {
             // Fields are time_type_title_content. Empty fields are dropped, which shifts later
-            // fields forward. Any part after the fourth is ignored.
-            string[] strarr = str.Split(new char[]{ '_' }, StringSplitOptions.RemoveEmptyEntries);
+            // fields forward. The fourth part keeps the rest of the line, underscores included.
+            string[] strarr = str.Split(new char[]{ '_' }, 4, StringSplitOptions.RemoveEmptyEntries);
             if (strarr == null || strarr.Length < 4)
             {
                 return null;

@@ -44,8 +44,8 @@ namespace ZenveLin.NetDetect.Core
                 catch (System.Exception)
                 {
 
-                    // Any exception, including a zero maxPingCount, is reported as rate 0.
-                    return 0;
+                    // Any exception is reported as rate 100, a total loss: the connection was not shown.
+                    return 100;
                 }
             }
         }
@@ -85,8 +85,7 @@ namespace ZenveLin.NetDetect.Core
                 pingFailCount = PingHelper.PingCmdConnectCount(m_url, timeout, maxPingCount);
             }
 
-            // Example: maxPingCount 15 and a helper result of 3 give floor(12 * 100 / 15) = 80. A
-            // maxPingCount of 0 divides by zero, so the Rate getter returns 0.
+            // Example: maxPingCount 15 and a helper result of 3 give floor(12 * 100 / 15) = 80.
             return (int)Math.Floor((maxPingCount - pingFailCount) * 100d / maxPingCount);
         }
 
