@@ -23,8 +23,8 @@ namespace ZenveLin.NetDetect.Core
         public static bool IsNetworkAvailable()
         {
             // The flags output is ignored; only the connected/not-connected result is used.
-            int a;
-            return InternetGetConnectedState(out a, 0);
+            int flags;
+            return InternetGetConnectedState(out flags, 0);
         }
     }
 }
