@@ -128,8 +128,8 @@ namespace ZenveLin.NetDetect.Core
                 // Returns empty without touching the file when Setting.IsSUVersion is false.
                 if (!Setting.IsSUVersion) return "";
                 var file_path = string.Format("{0}{1}", GetFileWatchPath(), "SupplicantResult.ini");
-                bool isExist = false;
-                if (!FileHelper.IsExist(file_path, ref isExist)) return "";
+                bool isFullPath = false;
+                if (!FileHelper.IsExist(file_path, ref isFullPath)) return "";
                 return ReadWatchFiles(file_path);
             }
             catch (Exception)
