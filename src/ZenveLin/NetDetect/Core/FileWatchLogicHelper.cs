@@ -103,7 +103,7 @@ namespace ZenveLin.NetDetect.Core
             // Stored statically, so a later StartWatch replaces the handler used by earlier
             // watchers.
             m_handler = callbackHandler;
-            var watch_helper = new FileWatchHelper(GetFileWatchPath(), "SupplicantResult.ini",
+            var watch_helper = new FileWatchHelper(GetFileWatchPath(), Setting.F_FileWatchFileName,
                 WatchCallBackHandler);
             watch_helper.StartWatch();
         }
@@ -127,7 +127,7 @@ namespace ZenveLin.NetDetect.Core
             {
                 // Returns empty without touching the file when Setting.IsSUVersion is false.
                 if (!Setting.IsSUVersion) return "";
-                var file_path = string.Format("{0}{1}", GetFileWatchPath(), "SupplicantResult.ini");
+                var file_path = string.Format("{0}{1}", GetFileWatchPath(), Setting.F_FileWatchFileName);
                 bool isFullPath = false;
                 if (!FileHelper.IsExist(file_path, ref isFullPath)) return "";
                 return ReadWatchFiles(file_path);
@@ -145,7 +145,7 @@ namespace ZenveLin.NetDetect.Core
             {
                 // The path is returned even if reading fails, so ReadWatchFilesBaseInfo can reuse
                 // it.
-                file_path = string.Format("{0}{1}", GetFileWatchPath(), "SupplicantResult.ini");
+                file_path = string.Format("{0}{1}", GetFileWatchPath(), Setting.F_FileWatchFileName);
                 SUHelper.ReadCollege(file_path);
             }
             catch (Exception)
@@ -169,7 +169,7 @@ namespace ZenveLin.NetDetect.Core
         {
             try
             {
-                var file_path = string.Format("{0}{1}", GetFileWatchPath(), "SupplicantResult.ini");
+                var file_path = string.Format("{0}{1}", GetFileWatchPath(), Setting.F_FileWatchFileName);
                 SUHelper.ReadUser(file_path);
             }
             catch (Exception)
