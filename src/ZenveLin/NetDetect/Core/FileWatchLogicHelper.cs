@@ -82,8 +82,7 @@ namespace ZenveLin.NetDetect.Core
                 return file_path;
             }
             //未找到则获取注册表
-            var file_path_reg = GetRealPath(GetSURegPath(file_path));
-            return file_path_reg;
+            return GetRealPath(GetSURegPath(file_path));
         }
 
         private static string GetRealPath(string path)
