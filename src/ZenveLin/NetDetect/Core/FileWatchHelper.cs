@@ -17,7 +17,7 @@ namespace ZenveLin.NetDetect.Core
         /// The callback fires only after this many seconds pass with no further change.
         /// </summary>
         int m_FileWatchDelaySeconds = 60;
-        DateTime dtime = DateTime.Now;
+        DateTime m_lastChangeTime = DateTime.Now;
         /// <summary>
         /// 
         /// </summary>
@@ -57,7 +57,7 @@ namespace ZenveLin.NetDetect.Core
         void watcher_Changed(object sender, FileSystemEventArgs e)
         {
             // Every change event pushes the quiet-period deadline forward.
-            dtime = DateTime.Now;
+            m_lastChangeTime = DateTime.Now;
             m_sender = sender;
             m_e = e;
             ThreadHelper.Run(watcher_changed_delay);
@@ -71,22 +71,22 @@ namespace ZenveLin.NetDetect.Core
             // bursts of events produce one callback.
             if (IsHasChanged)
             {
-                dtime = DateTime.Now;
+                m_lastChangeTime = DateTime.Now;
                 return;
             }
             lock (m_objThread)
             {
                 if (IsHasChanged)
                 {
-                    dtime = DateTime.Now;
+                    m_lastChangeTime = DateTime.Now;
                     return;
                 }
                 IsHasChanged = true;
             }
-            dtime = DateTime.Now;
+            m_lastChangeTime = DateTime.Now;
             // This polls once a second until 60 seconds have passed since the last change. The
             // callback then receives the sender and args of the latest event.
-            while (dtime.AddSeconds(m_FileWatchDelaySeconds) > DateTime.Now)
+            while (m_lastChangeTime.AddSeconds(m_FileWatchDelaySeconds) > DateTime.Now)
             {
                 ThreadHelper.Sleep(1000);
             }
