@@ -166,9 +166,9 @@ namespace ZenveLin.NetDetect.Core
             if (!result) return false;
             //初始化用户信息
             id = InitUserInfo(id);
-            int flag = 0;
+            int parsedId = 0;
             // A valid id is non-blank, not "0", and parses as an int.
-            return !StringHelper.IsNullOrWhiteSpace(id) && id != "0" && int.TryParse(id, out flag);
+            return !StringHelper.IsNullOrWhiteSpace(id) && id != "0" && int.TryParse(id, out parsedId);
         }
 
         private static string InitUserInfo(string userInfo)
