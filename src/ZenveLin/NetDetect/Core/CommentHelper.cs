@@ -162,8 +162,7 @@ namespace ZenveLin.NetDetect.Core
 
             // Waits at most 10000 ms; the reply is an underscore-separated user record whose first
             // field is the id.
-            bool result = StringHelper.HttpSendCoreOperation(UrlHelper.GetRecieveCommentUrl(), ref id, "", 10000);
-            if (!result) return false;
+            if (!StringHelper.HttpSendCoreOperation(UrlHelper.GetRecieveCommentUrl(), ref id, "", 10000)) return false;
             //初始化用户信息
             id = InitUserInfo(id);
             int parsedId = 0;
