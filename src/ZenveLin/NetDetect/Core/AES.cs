@@ -92,9 +92,7 @@ namespace ZenveLin.NetDetect.Core
         /// <returns>加密后字节数组</returns>
         public static byte[] Encrypt(byte[] toEncrypt, string key)
         {
-            byte[] tempKey = keyWord(key);
-
-            return Encrypt(toEncrypt, tempKey);
+            return Encrypt(toEncrypt, keyWord(key));
         }
 
         /// <summary>
@@ -137,9 +135,7 @@ namespace ZenveLin.NetDetect.Core
         /// <returns>解密后字节数组</returns>
         public static byte[] Decrypt(byte[] toDecrypt, string key)
         {
-            byte[] tempKey = keyWord(key);
-
-            return Decrypt(toDecrypt, tempKey);
+            return Decrypt(toDecrypt, keyWord(key));
         }
     }
 }
