@@ -52,10 +52,9 @@ namespace ZenveLin.NetDetect.Core
             {
                 return;
             }
-            string result = string.Format("{0}|{1}", m_gatewayId, m_macId);
             // Reached only when both values are non-blank. Written with false, as Clear does to
             // empty its file, so the cache holds a single pair.
-            StorageHelper.WriteLine(m_fileGateWayIpAndMac_File_INI, false, result);
+            StorageHelper.WriteLine(m_fileGateWayIpAndMac_File_INI, false, string.Format("{0}|{1}", m_gatewayId, m_macId));
         }
 
         /// <summary>
