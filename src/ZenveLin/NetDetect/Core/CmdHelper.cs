@@ -13,8 +13,7 @@ namespace ZenveLin.NetDetect.Core
         /// </summary>
         public static string ArpCommand(string ip, string cmd)
         {
-            string result = Excute(cmd);
-            foreach (string line in result.Split('\n'))
+            foreach (string line in Excute(cmd).Split('\n'))
             {
                 // "  192.168.1.1           00-11-22-33-44-55     动态"
                 string[] items = line.Split(new char[] { ' ', '\t', '\r' }, StringSplitOptions.RemoveEmptyEntries);
