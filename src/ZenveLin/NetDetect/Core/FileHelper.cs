@@ -385,14 +385,14 @@ namespace ZenveLin.NetDetect.Core
                 return "";
         }
 
-        public static string ClearString(int str)
+        public static string ClearString(int value)
         {
-            return ClearString(str.ToString());
+            return ClearString(value.ToString());
         }
 
-        public static string ClearString(double str)
+        public static string ClearString(double value)
         {
-            return ClearString(str.ToString());
+            return ClearString(value.ToString());
         }
 
         /// <summary>
