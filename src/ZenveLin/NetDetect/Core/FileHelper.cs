@@ -418,8 +418,8 @@ namespace ZenveLin.NetDetect.Core
             // The result is under AppPath\temp, e.g. ("a.txt", "x") gives AppPath +
             // "temp\x\a.txt".
             if (folerName == "")
-                return GetPath(string.Format("{0}\\{1}", "temp", fileName));
-            return GetPath(string.Format("{0}\\{1}\\{2}", "temp", folerName, fileName));
+                return GetPath(string.Format("{0}\\{1}", Setting.strTmpFolder, fileName));
+            return GetPath(string.Format("{0}\\{1}\\{2}", Setting.strTmpFolder, folerName, fileName));
         }
 
         /// <summary>
