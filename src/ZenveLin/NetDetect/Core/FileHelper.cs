@@ -478,7 +478,7 @@ namespace ZenveLin.NetDetect.Core
             // name.
             bool isFullPath = false;
             if (!IsExist(fileName, ref isFullPath))
-                return "Zenvelin";
+                return Setting.strHostNameDefaultValue;
 
             var lines = FileHelper.ReadFile(fileName);
             foreach(var line in lines)
@@ -500,7 +500,7 @@ namespace ZenveLin.NetDetect.Core
                     break;
                 }
             }
-            return "Zenvelin";
+            return Setting.strHostNameDefaultValue;
         }
 
         /// <summary>
