@@ -486,12 +486,12 @@ namespace ZenveLin.NetDetect.Core
                 // Only the first line containing "hostname" is examined. The word after the first
                 // token containing "hostname" is returned, e.g. "hostname R1" gives "R1". If no
                 // word follows, the default is returned without reading further lines.
-                if (line.IndexOf("hostname") >=0)
+                if (line.IndexOf(Setting.strHostName) >=0)
                 {
                     string[] lineItems = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < lineItems.Length; i++)
                     {
-                        if (lineItems[i].IndexOf("hostname") >= 0)
+                        if (lineItems[i].IndexOf(Setting.strHostName) >= 0)
                         {
                             if (i + 1 < lineItems.Length)
                                 return lineItems[i + 1];
@@ -515,7 +515,7 @@ namespace ZenveLin.NetDetect.Core
             string extension = Path.GetExtension(renamefileName);
             string renameNoExtension = renamefileName.Substring(0, renamefileName.Length - extension.Length);
             // For example, "r.txt" with hostname R1 becomes "r_hostname(R1).txt".
-            return string.Format("{0}_{1}({2}){3}", renameNoExtension, "hostname", GetHostName(realFileName), extension);
+            return string.Format("{0}_{1}({2}){3}", renameNoExtension, Setting.strHostName, GetHostName(realFileName), extension);
         }
 
         public static string AddFinnalyUserNameToReNamefileName(string realFileName, string renamefileName, string finnalyUser)
