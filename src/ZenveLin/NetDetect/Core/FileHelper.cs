@@ -523,7 +523,7 @@ namespace ZenveLin.NetDetect.Core
             string extension = Path.GetExtension(renamefileName);
             string renameNoExtension = renamefileName.Substring(0, renamefileName.Length - extension.Length);
             // For example, "r.txt" with user A becomes "r_客户名称(A).txt".
-            return string.Format("{0}_{1}({2}){3}", renameNoExtension, "客户名称", finnalyUser, extension);
+            return string.Format("{0}_{1}({2}){3}", renameNoExtension, Setting.strFinnalyName, finnalyUser, extension);
         }
 
         /// <summary>
