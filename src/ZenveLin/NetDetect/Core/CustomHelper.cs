@@ -266,9 +266,9 @@ namespace ZenveLin.NetDetect.Core
             byte[] bytesPro = new byte[500];
             using (FileStream fs = new FileStream(filename, FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
             {
-                using (BinaryReader w = new BinaryReader(fs))
+                using (BinaryReader reader = new BinaryReader(fs))
                 {
-                    w.Read(bytesPro, 0, bytesPro.Length);
+                    reader.Read(bytesPro, 0, bytesPro.Length);
                 }
             }
             List<byte> list = new List<byte>();
