@@ -93,9 +93,9 @@ namespace ZenveLin.NetDetect.Core
                 pPropertyStorage.ReadMultiple(1, propSpec, propVariant);
                 // The value is read as a UTF-16 string pointer, so this only suits string-typed
                 // properties. The variant's buffer is freed once copied.
-                string filetype = Marshal.PtrToStringUni(propVariant[0].pointerValue);
+                string value = Marshal.PtrToStringUni(propVariant[0].pointerValue);
                 ole32.PropVariantClear(ref propVariant[0]);
-                return filetype;
+                return value;
             }
             finally
             {
