@@ -21,13 +21,13 @@ namespace ZenveLin.NetDetect.Core
             // Each MessageBox here is modal, so the write waits for the user at every step.
             MessageBox.Show("注意：在接下来的步骤中会依次出现1，2，3...等总共到9的数字提示 \r\n观察下在哪个提示后出现异常");
             IPropertySetStorage pPropertySetStorage = null;
-            Guid FMTID_SummInfor = new Guid("0000013A-0000-0000-C000-000000000046");
+            Guid IID_IPropertySetStorage = new Guid("0000013A-0000-0000-C000-000000000046");
             MessageBox.Show("1");
             // Opened read-write with exclusive sharing. The call needs the file not to be open
             // elsewhere; its failure code is thrown.
             Marshal.ThrowExceptionForHR((int)ole32.StgOpenStorageEx(filename,
                 (uint)STGM.STGM_DIRECT | (uint)STGM.STGM_READWRITE | (uint)STGM.STGM_SHARE_EXCLUSIVE, 3, 0,
-                   IntPtr.Zero, IntPtr.Zero, ref FMTID_SummInfor, ref pPropertySetStorage));
+                   IntPtr.Zero, IntPtr.Zero, ref IID_IPropertySetStorage, ref pPropertySetStorage));
             MessageBox.Show("2");
             Guid FMTID_SummInfors = new Guid("F29F85E0-4FF9-1068-AB91-08002B27B3D9");
             IPropertyStorage pPropertyStorage = null;
@@ -75,12 +75,12 @@ namespace ZenveLin.NetDetect.Core
         public static string GetProperty(string filename, SummaryPropId summaryType)
         {
             IPropertySetStorage pPropertySetStorage = null;
-            Guid FMTID_SummInfor = new Guid("0000013A-0000-0000-C000-000000000046");
+            Guid IID_IPropertySetStorage = new Guid("0000013A-0000-0000-C000-000000000046");
             // Reading also opens read-write and exclusive, so it has the same sharing requirement
             // as writing; its failure code is thrown.
             Marshal.ThrowExceptionForHR((int)ole32.StgOpenStorageEx(filename,
                 (uint)STGM.STGM_DIRECT | (uint)STGM.STGM_READWRITE | (uint)STGM.STGM_SHARE_EXCLUSIVE, 3, 0,
-                   IntPtr.Zero, IntPtr.Zero, ref FMTID_SummInfor, ref pPropertySetStorage));
+                   IntPtr.Zero, IntPtr.Zero, ref IID_IPropertySetStorage, ref pPropertySetStorage));
             Guid FMTID_SummInfors = new Guid("F29F85E0-4FF9-1068-AB91-08002B27B3D9");
             IPropertyStorage pPropertyStorage = null;
             try
