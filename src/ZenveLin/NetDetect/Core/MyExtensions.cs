@@ -22,14 +22,12 @@ namespace ZenveLin.NetDetect.Core
 
         public static string ToUrlUTF8Encode(this string str)
         {
-            string tmpStr = HttpUtility.UrlEncode(str, System.Text.Encoding.UTF8);
-            return tmpStr;
+            return HttpUtility.UrlEncode(str, System.Text.Encoding.UTF8);
         }
 
         public static string ToUrlUTF8DeCode(this string str)
         {
-            string tmpStr = HttpUtility.UrlDecode(str);
-            return tmpStr;
+            return HttpUtility.UrlDecode(str);
         }
 
         public static string ReplaceRN(this string str)
