@@ -33,7 +33,7 @@ namespace ZenveLin.NetDetect.Core
 				uint vLastInputTick = vLastInputInfo.dwTime;
 				// Unsigned subtraction wraps, so the difference stays correct after the tick count
 				// rolls over. For example, 2500 ms idle returns 2 seconds.
-				returnValue = (uint)(vIdleTime - vLastInputTick);
+				returnValue = vIdleTime - vLastInputTick;
 			}
 			if (returnValue > 0)
 			{
