@@ -27,13 +27,13 @@ namespace ZenveLin.NetDetect.Core
 			// idle time reads as 0.
 			vLastInputInfo.cbSize = Marshal.SizeOf(vLastInputInfo);
 			vLastInputInfo.dwTime = 0;
-			uint vIdleTime = (uint)Environment.TickCount;
+			uint vCurrentTick = (uint)Environment.TickCount;
 			if (GetLastInputInfo(ref vLastInputInfo))
 			{
 				uint vLastInputTick = vLastInputInfo.dwTime;
 				// Unsigned subtraction wraps, so the difference stays correct after the tick count
 				// rolls over. For example, 2500 ms idle returns 2 seconds.
-				returnValue = vIdleTime - vLastInputTick;
+				returnValue = vCurrentTick - vLastInputTick;
 			}
 			if (returnValue > 0)
 			{
