@@ -57,14 +57,14 @@ namespace ZenveLin.NetDetect.Core
                 dorm = "";
                 return;
             }
-            string[] array = location.Split('#');
-            if (array.Length > 0)
+            string[] parts = location.Split('#');
+            if (parts.Length > 0)
             {
-                floor = array[0];
+                floor = parts[0];
             }
-            if (array.Length > 1)
+            if (parts.Length > 1)
             {
-                dorm = array[1];
+                dorm = parts[1];
             }
         }
         
