@@ -283,10 +283,10 @@ namespace ZenveLin.NetDetect.Core
         /// </summary>
         public void Send()
         {
-            bool info = false;
-            StringHelper.HttpSend(UrlHelper.GetSubmitUserInfoUrl(userName, userPhone, userLocation), ref info);
+            bool isSuccess = false;
+            StringHelper.HttpSend(UrlHelper.GetSubmitUserInfoUrl(userName, userPhone, userLocation), ref isSuccess);
             //报错提示
-            if (info)
+            if (isSuccess)
             {
                 NetworkCheck.FuncWindow.FormHelper.ShowInputResultInvoke();
             }
