@@ -123,7 +123,7 @@ namespace ZenveLin.NetDetect.Core
 
             Init();
 
-            List<string> m_dellst = new List<string>();
+            List<string> m_unsentLst = new List<string>();
             foreach (string key in m_dicLog.Keys)
             {
                 OperationLogClass ls;
@@ -137,10 +137,10 @@ namespace ZenveLin.NetDetect.Core
                 {
                     // Only lines whose upload failed are collected. Clear then rewrites the file
                     // with just these, which drops the sent ones.
-                    m_dellst.Add(key);
+                    m_unsentLst.Add(key);
                 }
             }
-            Clear(m_dellst);
+            Clear(m_unsentLst);
         }
 
         public class OperationLogClass
