@@ -32,24 +32,24 @@ namespace ZenveLin.NetDetect.Core
         {
             // Fields are time_type_title_content. Empty fields are dropped, which shifts later
             // fields forward. The fourth part keeps the rest of the line, underscores included.
-            string[] strarr = str.Split(new char[]{ '_' }, 4, StringSplitOptions.RemoveEmptyEntries);
-            if (strarr == null || strarr.Length < 4)
+            string[] fields = str.Split(new char[]{ '_' }, 4, StringSplitOptions.RemoveEmptyEntries);
+            if (fields == null || fields.Length < 4)
             {
                 return null;
             }
 
             short type = 0;
             // The type must parse as a short below Stop, or the line is skipped.
-            if (!short.TryParse(strarr[1], out type) || type >= (short)EOperationLogType.Stop)
+            if (!short.TryParse(fields[1], out type) || type >= (short)EOperationLogType.Stop)
             {
                 return null;
             }
             return new OperationLogClass()
             {
-                time = strarr[0],
+                time = fields[0],
                 type = (EOperationLogType)type,
-                title = strarr[2],
-                content = strarr[3],
+                title = fields[2],
+                content = fields[3],
             };
         }
 
