@@ -126,13 +126,13 @@ namespace ZenveLin.NetDetect.Core
             List<string> m_unsentLst = new List<string>();
             foreach (string key in m_dicLog.Keys)
             {
-                OperationLogClass ls;
-                if (!m_dicLog.TryGetValue(key, out ls))
+                OperationLogClass log;
+                if (!m_dicLog.TryGetValue(key, out log))
                 {
                     continue;
                 }
                 string m_content = "";
-                if (!StringHelper.HttpSendCoreOperation(UrlHelper.SendOperationLogUrl(ls.time, ls.type, ls.title, ls.content)
+                if (!StringHelper.HttpSendCoreOperation(UrlHelper.SendOperationLogUrl(log.time, log.type, log.title, log.content)
                     , ref m_content, "", 10000))
                 {
                     // Only lines whose upload failed are collected. Clear then rewrites the file
