@@ -17,10 +17,10 @@ namespace ZenveLin.NetDetect.Core
         public static void CreateTransparent(Form form, Bitmap img)
         {
             // Pixels with alpha at or below 10 are cut out of the window shape.
-            GraphicsPath Region = GetNoneTransparentRegion(img, 10);
+            GraphicsPath path = GetNoneTransparentRegion(img, 10);
             // The region is in image pixels, so the form is sized to the image below to keep the
             // shape and the background aligned.
-            form.Region = new Region(Region);
+            form.Region = new Region(path);
             form.BackgroundImage = img;
             form.BackgroundImageLayout = ImageLayout.Zoom;
             form.FormBorderStyle = FormBorderStyle.None;
