@@ -164,8 +164,7 @@ namespace ZenveLin.NetDetect.Core
 			// Samples every 2 seconds and stops only when a sample returns false.
 			while (true)
 			{
-				bool vRet = RunFlowCheckCoreOperation();
-				if (false == vRet)
+				if (false == RunFlowCheckCoreOperation())
 				{
 					break;
 				}
