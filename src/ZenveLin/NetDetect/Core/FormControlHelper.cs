@@ -73,10 +73,9 @@ namespace ZenveLin.NetDetect.Core
                 string detailMsg = "";
                 // Clears the previous error result before the check thread fills a new one.
                 NetworkCheck.Program.SetCheckErrorResult("");
-                bool result = NetWorkCheckHelper.NetWorkCheckThreadHandler(errorInfo, ref detailMsg, ref checkInfo, false, false);
                 // A true result here means a problem was found, so the form opens and the method
                 // reports that the network is not OK.
-                if (result)
+                if (NetWorkCheckHelper.NetWorkCheckThreadHandler(errorInfo, ref detailMsg, ref checkInfo, false, false))
                 {
                     StartForm(errorInfo, detailMsg, checkInfo, false, false);
                     return false;

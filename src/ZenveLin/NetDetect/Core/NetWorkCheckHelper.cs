@@ -34,8 +34,7 @@ namespace ZenveLin.NetDetect.Core
             List<string> list = new List<string>();
             List<string> errorInfo = new List<string>();
             string m_recordDetails = "";
-            bool result = NetWorkCheckThreadHandler(list, ref m_recordDetails, ref errorInfo);
-            if (result == false)
+            if (NetWorkCheckThreadHandler(list, ref m_recordDetails, ref errorInfo) == false)
             {
                 ResultTipsOk();
                 return;
