@@ -68,16 +68,16 @@ namespace ZenveLin.NetDetect.Core
 
             if (!PingLogicHelper.StartNetWorkCheckResult())
             {
+                List<string> lstInfo = new List<string>();
                 List<string> errorInfo = new List<string>();
-                List<string> checkInfo = new List<string>();
                 string detailMsg = "";
                 // Clears the previous error result before the check thread fills a new one.
                 NetworkCheck.Program.SetCheckErrorResult("");
                 // A true result here means a problem was found, so the form opens and the method
                 // reports that the network is not OK.
-                if (NetWorkCheckHelper.NetWorkCheckThreadHandler(errorInfo, ref detailMsg, ref checkInfo, false, false))
+                if (NetWorkCheckHelper.NetWorkCheckThreadHandler(lstInfo, ref detailMsg, ref errorInfo, false, false))
                 {
-                    StartForm(errorInfo, detailMsg, checkInfo, false, false);
+                    StartForm(lstInfo, detailMsg, errorInfo, false, false);
                     return false;
                 }
             }
