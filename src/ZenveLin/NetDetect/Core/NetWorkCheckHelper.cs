@@ -31,15 +31,15 @@ namespace ZenveLin.NetDetect.Core
                 }
                 NetWorkLockHelper.Lock();
             }
-            List<string> list = new List<string>();
+            List<string> lstInfo = new List<string>();
             List<string> errorInfo = new List<string>();
             string m_recordDetails = "";
-            if (NetWorkCheckThreadHandler(list, ref m_recordDetails, ref errorInfo) == false)
+            if (NetWorkCheckThreadHandler(lstInfo, ref m_recordDetails, ref errorInfo) == false)
             {
                 ResultTipsOk();
                 return;
             }
-            FormControlHelper.StartForm(list, m_recordDetails, errorInfo);
+            FormControlHelper.StartForm(lstInfo, m_recordDetails, errorInfo);
         }
 
         private static void ResultTipsOk()
@@ -51,7 +51,7 @@ namespace ZenveLin.NetDetect.Core
         /// Runs the checks in order. With isSendToServer, the first failure that shows no QR code
         /// is reported to the server and ends the run with false.
         /// </summary>
-        public static bool NetWorkCheckThreadHandler(List<string> list, ref string m_recordDetails, ref List<string> errorInfo, bool isSendToServer = true,bool isAutoCheck  = true)
+        public static bool NetWorkCheckThreadHandler(List<string> lstInfo, ref string m_recordDetails, ref List<string> errorInfo, bool isSendToServer = true,bool isAutoCheck  = true)
         {
             List<string> successCheckIds = new List<string>();
             List<string> checkedIDs = new List<string>();
@@ -73,7 +73,7 @@ namespace ZenveLin.NetDetect.Core
                         return false;
                     }
                     {
-                        list.Add(handler.ID.ToString());
+                        lstInfo.Add(handler.ID.ToString());
                         errorInfo.Add(handler.Name);
                         if (handler.IsBreak())
                         {
@@ -89,12 +89,12 @@ namespace ZenveLin.NetDetect.Core
                 // exceptions only.
                 ThreadHelper.Sleep(100);
             }
-            if (list.Count <= 0)
+            if (lstInfo.Count <= 0)
             {
                 return false;
             }
             // Equal counts mean no breaking failure ended the loop, so no form is shown.
-            if (successCheckIds.Count == list.Count)
+            if (successCheckIds.Count == lstInfo.Count)
             {
                 return false;
             }
