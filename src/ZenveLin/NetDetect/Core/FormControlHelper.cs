@@ -269,9 +269,9 @@ namespace ZenveLin.NetDetect.Core
             // code again.
             SetQRCodeUrl(url, errorInfo);
 
-            NetworkCheck.FuncWindow.Check.QRCodeForm main = new NetworkCheck.FuncWindow.Check.QRCodeForm(url, info, errorInfo, strLogdetails);
+            NetworkCheck.FuncWindow.Check.QRCodeForm form = new NetworkCheck.FuncWindow.Check.QRCodeForm(url, info, errorInfo, strLogdetails);
             FileClientHelper.WriteLog("弹出二维码窗体 " + info + " 待机:" + PowerHelper.SuspendTime+" 唤醒:"+ PowerHelper.ResumeTime);
-            TransferForm(main,isAutoClose);
+            TransferForm(form,isAutoClose);
             
         }
 
