@@ -40,11 +40,11 @@ namespace ZenveLin.NetDetect.Core
         {
             // Empty pieces are dropped, so "a@@b" yields "a" and "b". Anything after a second "@"
             // is discarded, so a solution must not contain "@".
-            string[] strs = questionSplitSolution.Split(m_split.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-            if (strs.Length < 2)
+            string[] parts = questionSplitSolution.Split(m_split.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length < 2)
                 return false;
 
-            Add(strs[0], strs[1]);
+            Add(parts[0], parts[1]);
             return true;
         }
 
