@@ -67,9 +67,9 @@ namespace ZenveLin.NetDetect.Core
         {
             List<string> lstStr = new List<string>();
 
-            foreach (var temp in m_dicKnowledge)
+            foreach (var pair in m_dicKnowledge)
             {
-                lstStr.Add(mergeStr(temp.Key, temp.Value));
+                lstStr.Add(mergeStr(pair.Key, pair.Value));
             }
 
             return lstStr;
@@ -85,10 +85,10 @@ namespace ZenveLin.NetDetect.Core
             if (m_dicKnowledge.TryGetValue(question, out solution))
                 return SplitSolution(solution);
 
-            foreach (var temp in m_dicKnowledge.Keys)
+            foreach (var key in m_dicKnowledge.Keys)
             {
-                if (temp.IndexOf(question) >= 0 || question.IndexOf(temp) >= 0)
-                    return SplitSolution(m_dicKnowledge[temp]);
+                if (key.IndexOf(question) >= 0 || question.IndexOf(key) >= 0)
+                    return SplitSolution(m_dicKnowledge[key]);
             }
 
             return new string[] { };
