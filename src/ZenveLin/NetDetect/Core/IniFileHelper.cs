@@ -38,7 +38,7 @@ namespace ZenveLin.NetDetect.Core
             StringBuilder temp = new StringBuilder(500);
             // Values longer than the 500-character buffer are cut short. A missing section or key
             // yields an empty string.
-            int i = GetPrivateProfileString(Section, Key, "", temp, 500, filePath);
+            GetPrivateProfileString(Section, Key, "", temp, 500, filePath);
             return temp.ToString();
         }
     }
