@@ -68,17 +68,16 @@ namespace ZenveLin.NetDetect.Core
 
             if (!PingLogicHelper.StartNetWorkCheckResult())
             {
+                List<string> lstInfo = new List<string>();
                 List<string> errorInfo = new List<string>();
-                List<string> checkInfo = new List<string>();
                 string detailMsg = "";
                 // Clears the previous error result before the check thread fills a new one.
                 NetworkCheck.Program.SetCheckErrorResult("");
-                bool result = NetWorkCheckHelper.NetWorkCheckThreadHandler(errorInfo, ref detailMsg, ref checkInfo, false, false);
                 // A true result here means a problem was found, so the form opens and the method
                 // reports that the network is not OK.
-                if (result)
+                if (NetWorkCheckHelper.NetWorkCheckThreadHandler(lstInfo, ref detailMsg, ref errorInfo, false, false))
                 {
-                    StartForm(errorInfo, detailMsg, checkInfo, false, false);
+                    StartForm(lstInfo, detailMsg, errorInfo, false, false);
                     return false;
                 }
             }
@@ -270,9 +269,9 @@ namespace ZenveLin.NetDetect.Core
             // code again.
             SetQRCodeUrl(url, errorInfo);
 
-            NetworkCheck.FuncWindow.Check.QRCodeForm main = new NetworkCheck.FuncWindow.Check.QRCodeForm(url, info, errorInfo, strLogdetails);
+            NetworkCheck.FuncWindow.Check.QRCodeForm form = new NetworkCheck.FuncWindow.Check.QRCodeForm(url, info, errorInfo, strLogdetails);
             FileClientHelper.WriteLog("弹出二维码窗体 " + info + " 待机:" + PowerHelper.SuspendTime+" 唤醒:"+ PowerHelper.ResumeTime);
-            TransferForm(main,isAutoClose);
+            TransferForm(form,isAutoClose);
             
         }
 

@@ -57,14 +57,14 @@ namespace ZenveLin.NetDetect.Core
                 dorm = "";
                 return;
             }
-            string[] array = location.Split('#');
-            if (array.Length > 0)
+            string[] parts = location.Split('#');
+            if (parts.Length > 0)
             {
-                floor = array[0];
+                floor = parts[0];
             }
-            if (array.Length > 1)
+            if (parts.Length > 1)
             {
-                dorm = array[1];
+                dorm = parts[1];
             }
         }
         
@@ -283,10 +283,10 @@ namespace ZenveLin.NetDetect.Core
         /// </summary>
         public void Send()
         {
-            bool info = false;
-            StringHelper.HttpSend(UrlHelper.GetSubmitUserInfoUrl(userName, userPhone, userLocation), ref info);
+            bool isSuccess = false;
+            StringHelper.HttpSend(UrlHelper.GetSubmitUserInfoUrl(userName, userPhone, userLocation), ref isSuccess);
             //报错提示
-            if (info)
+            if (isSuccess)
             {
                 NetworkCheck.FuncWindow.FormHelper.ShowInputResultInvoke();
             }

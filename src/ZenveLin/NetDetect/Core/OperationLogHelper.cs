@@ -32,24 +32,24 @@ namespace ZenveLin.NetDetect.Core
         {
             // Fields are time_type_title_content. Empty fields are dropped, which shifts later
             // fields forward. The fourth part keeps the rest of the line, underscores included.
-            string[] strarr = str.Split(new char[]{ '_' }, 4, StringSplitOptions.RemoveEmptyEntries);
-            if (strarr == null || strarr.Length < 4)
+            string[] fields = str.Split(new char[]{ '_' }, 4, StringSplitOptions.RemoveEmptyEntries);
+            if (fields == null || fields.Length < 4)
             {
                 return null;
             }
 
             short type = 0;
             // The type must parse as a short below Stop, or the line is skipped.
-            if (!short.TryParse(strarr[1], out type) || type >= (short)EOperationLogType.Stop)
+            if (!short.TryParse(fields[1], out type) || type >= (short)EOperationLogType.Stop)
             {
                 return null;
             }
             return new OperationLogClass()
             {
-                time = strarr[0],
+                time = fields[0],
                 type = (EOperationLogType)type,
-                title = strarr[2],
-                content = strarr[3],
+                title = fields[2],
+                content = fields[3],
             };
         }
 
@@ -123,24 +123,24 @@ namespace ZenveLin.NetDetect.Core
 
             Init();
 
-            List<string> m_dellst = new List<string>();
+            List<string> m_unsentLst = new List<string>();
             foreach (string key in m_dicLog.Keys)
             {
-                OperationLogClass ls;
-                if (!m_dicLog.TryGetValue(key, out ls))
+                OperationLogClass log;
+                if (!m_dicLog.TryGetValue(key, out log))
                 {
                     continue;
                 }
                 string m_content = "";
-                if (!StringHelper.HttpSendCoreOperation(UrlHelper.SendOperationLogUrl(ls.time, ls.type, ls.title, ls.content)
+                if (!StringHelper.HttpSendCoreOperation(UrlHelper.SendOperationLogUrl(log.time, log.type, log.title, log.content)
                     , ref m_content, "", 10000))
                 {
                     // Only lines whose upload failed are collected. Clear then rewrites the file
                     // with just these, which drops the sent ones.
-                    m_dellst.Add(key);
+                    m_unsentLst.Add(key);
                 }
             }
-            Clear(m_dellst);
+            Clear(m_unsentLst);
         }
 
         public class OperationLogClass
