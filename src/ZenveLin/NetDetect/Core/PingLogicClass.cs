@@ -78,15 +78,15 @@ namespace ZenveLin.NetDetect.Core
 
         private int PingConnectionCoreOperation(string m_url)
         {
-            int pingFailCount = PingHelper.PingSucceedCount(m_url, timeout, maxPingCount);
-            if (pingFailCount == 0)
+            int pingSucceedCount = PingHelper.PingSucceedCount(m_url, timeout, maxPingCount);
+            if (pingSucceedCount == 0)
             {
                 //判断是不能连接
-                pingFailCount = PingHelper.PingCmdConnectCount(m_url, timeout, maxPingCount);
+                pingSucceedCount = PingHelper.PingCmdConnectCount(m_url, timeout, maxPingCount);
             }
 
             // Example: maxPingCount 15 and a helper result of 3 give floor(12 * 100 / 15) = 80.
-            return (int)Math.Floor((maxPingCount - pingFailCount) * 100d / maxPingCount);
+            return (int)Math.Floor((maxPingCount - pingSucceedCount) * 100d / maxPingCount);
         }
 
         private void AutoSetUrl()
