@@ -97,9 +97,9 @@ namespace ZenveLin.NetDetect.Core
             }
             // Swapping instead of overwriting keeps the original url as the fallback for the next
             // call.
-            string str = this.url;
+            string oldUrl = this.url;
             this.url = this.urlExtend;
-            this.urlExtend = str;
+            this.urlExtend = oldUrl;
         }
     } 
 
