@@ -38,9 +38,9 @@ namespace ZenveLin.NetDetect.Core
             // and 12999999999 fails. A null string throws here.
             if (str.Length != 11) return false;
 
-            long ul = 0L;
-            if (!long.TryParse(str, out ul)) return false;
-            else return ul >= 13000000000;
+            long number = 0L;
+            if (!long.TryParse(str, out number)) return false;
+            else return number >= 13000000000;
         }
     }
 }
