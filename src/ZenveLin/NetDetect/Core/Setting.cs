@@ -105,7 +105,7 @@ namespace ZenveLin.NetDetect.Core
             ,{ "周五", 5 }
             ,{ "周六", 6 }
             ,{ "周日", 0 }
-            ,{ "每天", 99 }
+            ,{ "每天", m_everyDayIndex }
         };
 
         /// <summary>
