@@ -61,10 +61,10 @@ namespace NetworkCheck
         /// </summary>
         private void InitPanelMoveHandler()
         {
-            pl_top.MouseDown += (MouseEventHandler)((obj, e) => { FormMoveHandler(e); });
-            pl_shadow.MouseDown += (MouseEventHandler)((obj, e) => { FormMoveHandler(e); });
-            pl_main.MouseDown += (MouseEventHandler)((obj, e) => { FormMoveHandler(e); });
-            pl_bottom.MouseDown += (MouseEventHandler)((obj, e) => { FormMoveHandler(e); });
+            pl_top.MouseDown += (obj, e) => { FormMoveHandler(e); };
+            pl_shadow.MouseDown += (obj, e) => { FormMoveHandler(e); };
+            pl_main.MouseDown += (obj, e) => { FormMoveHandler(e); };
+            pl_bottom.MouseDown += (obj, e) => { FormMoveHandler(e); };
         }
 
 

@@ -123,7 +123,7 @@ namespace NetworkCheck
                 // Releasing capture first lets the system command take over the mouse, so a press
                 // anywhere on the borderless form drags the window.
                 Win32.ReleaseCapture();
-                Win32.SendMessage((IntPtr)this.Handle,
+                Win32.SendMessage(this.Handle,
                     0x0112,
                     0xF011,
                     0);
