@@ -59,7 +59,7 @@ namespace NetworkCheck
         {
             InitUserUDPCollege();
 
-            m_rec = new RecMsg(9050);
+            m_rec = new RecMsg(MsgConfig.ListenPort);
             m_rec.OnRecieveInfoSendBackMsg += new UDPDelegate.RecieveInfoSendBackMsgHandler(m_rec_OnRecieveInfoSendBackMsg);
             m_rec.OnRecieveBackMsg += new UDPDelegate.RecieveBackMsgHandler(m_rec_OnRecieveBackMsg);
             m_rec.OnExceptionHandler += new UDPDelegate.ExceptionHandler(m_rec_OnExceptionHandler);
@@ -70,7 +70,7 @@ namespace NetworkCheck
         {
             if (ZenveLin.NetDetect.Core.UserInfoHelper.IsInvalidSchoolCode)
             {
-                SendMsg send = new SendMsg(9050);
+                SendMsg send = new SendMsg(MsgConfig.ListenPort);
                 send.SendBroadcast("SchoolCode");
             }
         }
