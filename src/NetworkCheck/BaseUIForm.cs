@@ -143,9 +143,9 @@ namespace NetworkCheck
             // Centres the image and text as one block. With width 700, no image and text 56 wide,
             // x = 350-0-28 = 322. With an image 79 wide, x = 350-39-28 = 283 and the label goes at
             // 362.
-            int i = this.Size.Width / 2 - imgSize.Width / 2 - titleSize.Width / 2;
-            this.pic_bottom.Location = new Point(i, pic_bottom.Location.Y);
-            this.lb_bottom_title.Location = new Point(i + imgSize.Width, this.lb_bottom_title.Location.Y);
+            int x = this.Size.Width / 2 - imgSize.Width / 2 - titleSize.Width / 2;
+            this.pic_bottom.Location = new Point(x, pic_bottom.Location.Y);
+            this.lb_bottom_title.Location = new Point(x + imgSize.Width, this.lb_bottom_title.Location.Y);
         }
     }
 }
