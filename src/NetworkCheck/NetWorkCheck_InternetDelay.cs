@@ -112,12 +112,12 @@ namespace NetworkCheck
             }
 
             int count = 0;
-            DateTime tempTime;
+            DateTime startTime;
 
             string[] arrayContent = content.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
             // A malformed entry, or a window start more than 2 hours old, restarts the window with
             // a count of 1 and allows the report.
-            if (arrayContent.Length != 2 || !DateTime.TryParse(arrayContent[0], out tempTime) || !int.TryParse(arrayContent[1], out count) || DateTime.Now > tempTime.AddHours(this.m_TimeDelayMaxHours))
+            if (arrayContent.Length != 2 || !DateTime.TryParse(arrayContent[0], out startTime) || !int.TryParse(arrayContent[1], out count) || DateTime.Now > startTime.AddHours(this.m_TimeDelayMaxHours))
             {
                 WriteStorage(InitStorageContent());
                 return true;
