@@ -735,8 +735,7 @@ namespace NetworkCheck
 
         private void pb_btn_report_Click(object sender, EventArgs e)
         {
-            WifiReportForm wf = new FuncWindow.WifiReportForm();
-            wf.ShowDialog();
+            new FuncWindow.WifiReportForm().ShowDialog();
         }
 
         private void btn_wifiReport_Click(object sender, EventArgs e)
