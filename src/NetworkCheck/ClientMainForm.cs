@@ -451,14 +451,14 @@ namespace NetworkCheck
 
         private void InitFormHandlerEvent()
         {
-            this.FormClosing += new FormClosingEventHandler(ProgramUIMain_FormClosing);
+            this.FormClosing += new FormClosingEventHandler(ClientMainForm_FormClosing);
         }
 
         /// <summary>
         /// Every close request is cancelled and the window is hidden to the tray instead; only the
         /// Exit menu ends the process, through Environment.Exit.
         /// </summary>
-        private void ProgramUIMain_FormClosing(object sender, FormClosingEventArgs e)
+        private void ClientMainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             FormLockHelper.Release();
             e.Cancel = true;
