@@ -334,9 +334,9 @@ namespace NetworkCheck.FuncWindow
                     {
                         // Only interfaces typed Ethernet are read, so wireless adapters, which
                         // report a different type, are skipped.
-                        bool hasWlan = item.NetworkInterfaceType == NetworkInterfaceType.Ethernet;
+                        bool isEthernet = item.NetworkInterfaceType == NetworkInterfaceType.Ethernet;
 
-                        if (hasWlan)
+                        if (isEthernet)
                         {
                             IPInterfaceProperties property = item.GetIPProperties();
                             int index = property.DnsAddresses.Count;
@@ -374,9 +374,9 @@ namespace NetworkCheck.FuncWindow
                     NetworkInterface[] nics = NetworkInterface.GetAllNetworkInterfaces();
                     foreach (var item in nics)
                     {
-                        bool hasWlan = item.NetworkInterfaceType == NetworkInterfaceType.Ethernet;
+                        bool isEthernet = item.NetworkInterfaceType == NetworkInterfaceType.Ethernet;
 
-                        if (hasWlan)
+                        if (isEthernet)
                         {
                             IPInterfaceProperties property = item.GetIPProperties();
                             int index = property.UnicastAddresses.Count;
@@ -414,9 +414,9 @@ namespace NetworkCheck.FuncWindow
                     NetworkInterface[] nics = NetworkInterface.GetAllNetworkInterfaces();
                     foreach (var item in nics)
                     {
-                        bool hasWlan = item.NetworkInterfaceType == NetworkInterfaceType.Ethernet;
+                        bool isEthernet = item.NetworkInterfaceType == NetworkInterfaceType.Ethernet;
 
-                        if (hasWlan)
+                        if (isEthernet)
                         {
                             IPInterfaceProperties property = item.GetIPProperties();
                             int index = property.GatewayAddresses.Count;
