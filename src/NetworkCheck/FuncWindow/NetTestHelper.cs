@@ -111,33 +111,30 @@ namespace NetworkCheck.FuncWindow
                 double total = 0;
                 NetTestHelper.m_WebAverage = 0;
                 int count = 0;
-                double d;
-                foreach (double i in NetTestHelper.m_LanWebTime)
+                foreach (double webTime in NetTestHelper.m_LanWebTime)
                 {
-                    d = i;
                     // A value of 0 or below counts as "not measured" (DataInit uses -1) and is
                     // left out of both the sum and the count.
-                    if (d > 0)
+                    if (webTime > 0)
                     {
                         // Slow pages are capped so one timeout cannot dominate. For example, LAN
                         // {1.5, -1, 12, 0.5} and WAN all -1 gives (1.5 + 10 + 0.5) / 3 = 4.
-                        if (d > 10)//大于10S算10S
+                        if (webTime > 10)//大于10S算10S
                             total += 10;
                         else
-                            total += d;
+                            total += webTime;
                         count++;
                     }
                 }
 
-                foreach (double i in NetTestHelper.m_WanWebTime)
+                foreach (double webTime in NetTestHelper.m_WanWebTime)
                 {
-                    d = i;
-                    if (d > 0)
+                    if (webTime > 0)
                     {
-                        if (d > 10)//大于10S算10S
+                        if (webTime > 10)//大于10S算10S
                             total += 10;
                         else
-                            total += d;
+                            total += webTime;
                         count++;
                     }
                 }
