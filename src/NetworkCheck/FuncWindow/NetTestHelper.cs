@@ -289,16 +289,16 @@ namespace NetworkCheck.FuncWindow
         /// </summary>
         private static bool IsIp4address(string ipaddress)
         {
-            string[] arr = ipaddress.Split('.');
-            if (arr.Length != 4)
+            string[] octets = ipaddress.Split('.');
+            if (octets.Length != 4)
                 return false;
-            foreach (string item in arr)
+            foreach (string item in octets)
             {
                 if (Convert.ToInt32(item) < 0 || Convert.ToInt32(item) > 255)
                     return false;
             }
             // A first octet of 169 (link-local), 0 or 127 (loopback) is not reported.
-            if (Convert.ToInt32(arr[0]) == 169 || Convert.ToInt32(arr[0]) == 0 || Convert.ToInt32(arr[0]) == 127)
+            if (Convert.ToInt32(octets[0]) == 169 || Convert.ToInt32(octets[0]) == 0 || Convert.ToInt32(octets[0]) == 127)
                 return false;
             return true;
         }
