@@ -309,8 +309,8 @@ namespace NetworkCheck.FuncWindow
         /// </summary>
         private static bool IsAddressExist(string OldIp, string NewIp)
         {
-            string[] arr = OldIp.Split('/');
-            foreach (string item in arr)
+            string[] addresses = OldIp.Split('/');
+            foreach (string item in addresses)
             {
                 if (item.Equals(NewIp))
                     return true;
