@@ -455,9 +455,9 @@ namespace NetworkCheck.FuncWindow
                         // This takes the text between the second pair of double quotes. For
                         // example, {"k": "v"} splits into five parts and gives v. On a failed
                         // request or a shorter reply the value stays "".
-                        string[] ss = sendResult.Split('"');
-                        if (ss.Length > 4)
-                            m_WanIP = ss[3].Replace("\"", "");
+                        string[] parts = sendResult.Split('"');
+                        if (parts.Length > 4)
+                            m_WanIP = parts[3].Replace("\"", "");
                     }
                     return NetTestHelper.m_WanIP;
                 }
