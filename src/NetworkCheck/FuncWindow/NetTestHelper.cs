@@ -521,7 +521,7 @@ namespace NetworkCheck.FuncWindow
                 // The template takes 29 placeholders, {0} to {28}. Their order must match
                 // Setting.Submit_NetTestStat_Url exactly. Each property here is read at this
                 // moment, so DNS, IP, gateway and WAN IP are queried again on every send.
-                string _validateInfo = string.Format(Setting.Submit_NetTestStat_Url,
+                string url = string.Format(Setting.Submit_NetTestStat_Url,
                     SUHelper.College.ToUrlUTF8Encode(),
                     SUHelper.User.ToUrlUTF8Encode(),
                     StartTestTime.ToUrlUTF8Encode(),
@@ -558,21 +558,21 @@ namespace NetworkCheck.FuncWindow
                 int retryTimes = 20;
                 while (retryTimes-- > 0)
                 {
-                    bool bresult = StringHelper.HttpSendCoreOperation(_validateInfo, ref sendMark, "", 10000);
+                    bool bresult = StringHelper.HttpSendCoreOperation(url, ref sendMark, "", 10000);
                     // An attempt counts as delivered only if the HTTP call succeeds and the
                     // response body contains "true" somewhere.
                     if (bresult && sendMark.IndexOf("true") != -1)
                         break;
                     else
                     {
-                        string[] arraytemp = _validateInfo.Split('&');
+                        string[] arraytemp = url.Split('&');
                         string retryvalue = arraytemp[arraytemp.Length - 1];
                         int retrysigntemp = Convert.ToInt32(retryvalue.Split('=')[1]);
                         // The retry counter is the last query pair, "28={28}", and starts at 1.
                         // Everything up to the first "28=" is kept and the incremented count is
                         // appended, so "...&28=1" becomes "...&28=2" after the first failure. This
                         // only works while that pair is the last one in the template.
-                        _validateInfo = _validateInfo.Substring(0, _validateInfo.IndexOf("28=")) + "28=" + (retrysigntemp + 1).ToString();
+                        url = url.Substring(0, url.IndexOf("28=")) + "28=" + (retrysigntemp + 1).ToString();
                         ThreadHelper.Sleep(120000);
                     }
                 }
