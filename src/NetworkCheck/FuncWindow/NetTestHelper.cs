@@ -565,8 +565,8 @@ namespace NetworkCheck.FuncWindow
                         break;
                     else
                     {
-                        string[] arraytemp = url.Split('&');
-                        string retryvalue = arraytemp[arraytemp.Length - 1];
+                        string[] queryPairs = url.Split('&');
+                        string retryvalue = queryPairs[queryPairs.Length - 1];
                         int retrysigntemp = Convert.ToInt32(retryvalue.Split('=')[1]);
                         // The retry counter is the last query pair, "28={28}", and starts at 1.
                         // Everything up to the first "28=" is kept and the incremented count is
