@@ -901,12 +901,12 @@ namespace NetworkCheck.FuncWindow
             {
                 if (!File.Exists(AplPath)) 
                     return;
-                List<string> linetmp = new List<string>(File.ReadAllLines(AplPath));
-                foreach (string tmp in linetmp)
+                List<string> lines = new List<string>(File.ReadAllLines(AplPath));
+                foreach (string line in lines)
                 {
-                    ZenveLin.NetDetect.Core.StringHelper.HttpSend(tmp, ref blnErroe);
+                    ZenveLin.NetDetect.Core.StringHelper.HttpSend(line, ref blnErroe);
                     if (!blnErroe)
-                        ZenveLin.NetDetect.Core.FileHelper.WriteLineFile(BackPath, true, tmp);
+                        ZenveLin.NetDetect.Core.FileHelper.WriteLineFile(BackPath, true, line);
                 }
                 // The .ini file is deleted, and the .back file, if any line was copied, takes its
                 // name. If nothing was copied, no .ini file remains.
@@ -930,12 +930,12 @@ namespace NetworkCheck.FuncWindow
             {
                 if (!File.Exists(AplPath))
                     return;
-                List<string> linetmp = new List<string>(File.ReadAllLines(AplPath));
-                foreach (string tmp in linetmp)
+                List<string> lines = new List<string>(File.ReadAllLines(AplPath));
+                foreach (string line in lines)
                 {
-                    ZenveLin.NetDetect.Core.StringHelper.HttpSend(tmp, ref blnErroe);
+                    ZenveLin.NetDetect.Core.StringHelper.HttpSend(line, ref blnErroe);
                     if (!blnErroe)
-                        ZenveLin.NetDetect.Core.FileHelper.WriteLineFile(BackPath, true, tmp);
+                        ZenveLin.NetDetect.Core.FileHelper.WriteLineFile(BackPath, true, line);
                 }
                 File.Delete(AplPath);
                 if (File.Exists(BackPath))
