@@ -426,18 +426,18 @@ namespace NetworkCheck.FuncWindow
                 // Tries the native registry path first, then the WOW6432Node path that 32-bit
                 // installs use on 64-bit Windows. A key without an InstallPath value throws, and
                 // the method returns an empty string.
-                RegistryKey r1 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Tencent\\LOL\\");
-                if (r1 != null)
+                RegistryKey lolKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Tencent\\LOL\\");
+                if (lolKey != null)
                 {
-                    using (r1) lolInstallPath = r1.GetValue("InstallPath").ToString();
+                    using (lolKey) lolInstallPath = lolKey.GetValue("InstallPath").ToString();
                     b1 = true;
                 }
                 if (!b1)
                 {
-                    r1 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\WOW6432Node\\Tencent\\LOL\\");
-                    if (r1 != null)
+                    lolKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\WOW6432Node\\Tencent\\LOL\\");
+                    if (lolKey != null)
                     {
-                        using (r1) lolInstallPath = r1.GetValue("InstallPath").ToString();
+                        using (lolKey) lolInstallPath = lolKey.GetValue("InstallPath").ToString();
                         b1 = true;
                     }
                 }
