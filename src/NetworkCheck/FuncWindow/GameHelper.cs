@@ -422,7 +422,7 @@ namespace NetworkCheck.FuncWindow
             string lolInstallPath = string.Empty;
             try
             {
-                bool b1 = false;
+                bool isFound = false;
                 // Tries the native registry path first, then the WOW6432Node path that 32-bit
                 // installs use on 64-bit Windows. A key without an InstallPath value throws, and
                 // the method returns an empty string.
@@ -430,15 +430,15 @@ namespace NetworkCheck.FuncWindow
                 if (lolKey != null)
                 {
                     using (lolKey) lolInstallPath = lolKey.GetValue("InstallPath").ToString();
-                    b1 = true;
+                    isFound = true;
                 }
-                if (!b1)
+                if (!isFound)
                 {
                     lolKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\WOW6432Node\\Tencent\\LOL\\");
                     if (lolKey != null)
                     {
                         using (lolKey) lolInstallPath = lolKey.GetValue("InstallPath").ToString();
-                        b1 = true;
+                        isFound = true;
                     }
                 }
             }
