@@ -96,8 +96,7 @@ namespace NetworkCheck.FuncWindow.Repair
 
         private Control GetControl(string controlName)
         {
-            Control ctrl = this.pl_main.FindControl(controlName);
-            return ctrl;
+            return this.pl_main.FindControl(controlName);
         }
 
         private void InitCheckBoxClickHandler()
