@@ -123,7 +123,7 @@ namespace NetworkCheck.QRCode
             orderPosition.Y = firstY;
         }
 
-        private int sadness = 5;
+        private int logoSizeDivisor = 5;
 
         /// <summary>
         /// 整合LOGO到二维码
@@ -141,11 +141,11 @@ namespace NetworkCheck.QRCode
 
             //获取压缩的Logo和偏移位置
 
-            LoadGenerateLogo(maxWidth / sadness, maxHeight / sadness);
+            LoadGenerateLogo(maxWidth / logoSizeDivisor, maxHeight / logoSizeDivisor);
 
             //画Logo
             g.DrawImage(logoBmp,
-                 (qrCodeBmp.Width - maxWidth / sadness) / 2, (qrCodeBmp.Height - maxHeight / sadness) / 2);
+                 (qrCodeBmp.Width - maxWidth / logoSizeDivisor) / 2, (qrCodeBmp.Height - maxHeight / logoSizeDivisor) / 2);
 
             g.Dispose();
         }
