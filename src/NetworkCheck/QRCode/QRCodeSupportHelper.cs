@@ -187,7 +187,7 @@ namespace NetworkCheck.QRCode
             // Tall logos get a narrower width so the scaled height fits the box: 50 by 100 into 33
             // by 33 gives width 16 and height 32. Other logos take the full box width.
             if (logoSrcWidth < logoSrcHeight)
-                logoNewWidth = (int)((float)logoSrcWidth / (float)logoSrcHeight * maxThumbnailHeight);
+                logoNewWidth = (int)((float)logoSrcWidth / logoSrcHeight * maxThumbnailHeight);
 
             System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(newBitMap);
 
@@ -215,7 +215,7 @@ namespace NetworkCheck.QRCode
             System.Drawing.Bitmap objResPic = null;
 
             //等比缩放
-            int intHeight = (int)((float)intWidth / (float)objPic.Width * objPic.Height);
+            int intHeight = (int)((float)intWidth / objPic.Width * objPic.Height);
 
             //载入图片和设置图片大小
             objResPic = new System.Drawing.Bitmap(objPic, intWidth, intHeight);
