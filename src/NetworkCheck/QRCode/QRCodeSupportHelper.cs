@@ -212,15 +212,11 @@ namespace NetworkCheck.QRCode
         /// <returns></returns>
         public static System.Drawing.Bitmap ZoomPic(System.Drawing.Bitmap objPic, int intWidth)
         {
-            System.Drawing.Bitmap objResPic = null;
-
             //等比缩放
             int intHeight = (int)((float)intWidth / objPic.Width * objPic.Height);
 
             //载入图片和设置图片大小
-            objResPic = new System.Drawing.Bitmap(objPic, intWidth, intHeight);
-
-            return objResPic;
+            return new System.Drawing.Bitmap(objPic, intWidth, intHeight);
         }
     }
 }
