@@ -131,13 +131,13 @@ namespace NetworkCheck.FuncWindow
                     Math.Round((m_LOLCheckInfo.PktLostTotal / m_LOLCheckInfo.GamePlayMinutes * 1.0), 2);
                 // This is the truncated integer mean of the counted pings, not a median.
                 m_LOLCheckInfo.MedianPing = count_ping == 0 ? 0 : sum_ping / count_ping;
-                int bytesPerSecIn = Convert.ToInt32(lines[record_line].Split(',')[2]);
+                int totalBytesIn = Convert.ToInt32(lines[record_line].Split(',')[2]);
                 // Cumulative bytes are divided by elapsed seconds; a run under one second divides
                 // by 1.
-                m_LOLCheckInfo.BytesPerSecIn = bytesPerSecIn /
+                m_LOLCheckInfo.BytesPerSecIn = totalBytesIn /
                     (m_CheckTime_Secs > 0 ? m_CheckTime_Secs : 1);
-                int bytesPerSecOut = Convert.ToInt32(lines[record_line].Split(',')[3]);
-                m_LOLCheckInfo.BytesPerSecOut = bytesPerSecOut /
+                int totalBytesOut = Convert.ToInt32(lines[record_line].Split(',')[3]);
+                m_LOLCheckInfo.BytesPerSecOut = totalBytesOut /
                     (m_CheckTime_Secs > 0 ? m_CheckTime_Secs : 1);
 
                 int sum = 0;
