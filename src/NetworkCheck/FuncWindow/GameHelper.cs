@@ -206,7 +206,7 @@ namespace NetworkCheck.FuncWindow
             DirectoryInfo root = new DirectoryInfo(dir);
             string file = string.Empty;
             DateTime targetDay = DateTime.MinValue;
-            DateTime latest = DateTime.MinValue;
+            DateTime earliest = DateTime.MinValue;
             try
             {
                 // On the first run, this picks the file with the earliest creation time among
@@ -223,9 +223,9 @@ namespace NetworkCheck.FuncWindow
                             }
                             if (item.CreationTime >= targetDay)
                             {
-                                if (latest == DateTime.MinValue || item.CreationTime <= latest)
+                                if (earliest == DateTime.MinValue || item.CreationTime <= earliest)
                                 {
-                                    latest = item.CreationTime;
+                                    earliest = item.CreationTime;
                                     file = item.FullName;
                                 }
                             }
@@ -234,7 +234,7 @@ namespace NetworkCheck.FuncWindow
 
                     // With no match this stores DateTime.MinValue, so the next run accepts any
                     // file.
-                    m_LastCheckFileCreatTime = latest.ToString();
+                    m_LastCheckFileCreatTime = earliest.ToString();
                 }
                 else
                 {
