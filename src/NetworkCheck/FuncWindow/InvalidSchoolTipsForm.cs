@@ -16,8 +16,7 @@ namespace NetworkCheck.FuncWindow {
             Program.MainForm.SetMainTitle("检测结果：失败", Resources.ico_sigh, true);
             // SU builds report the school name as wrong, and other builds report the installer
             // package.
-            string value = Setting.IsSUVersion ? "小锐医生学校名称错误！" : "小锐医生安装包错误！";
-            Program.SetCheckErrorResult(value);
+            Program.SetCheckErrorResult(Setting.IsSUVersion ? "小锐医生学校名称错误！" : "小锐医生安装包错误！");
         }
 
         private void InvalidSchoolTipsForm_Load(object sender, EventArgs e) {
