@@ -131,13 +131,13 @@ namespace NetworkCheck.FuncWindow
                     Math.Round((m_LOLCheckInfo.PktLostTotal / m_LOLCheckInfo.GamePlayMinutes * 1.0), 2);
                 // This is the truncated integer mean of the counted pings, not a median.
                 m_LOLCheckInfo.MedianPing = count_ping == 0 ? 0 : sum_ping / count_ping;
-                int bytesPerSecIn = Convert.ToInt32(lines[record_line].Split(',')[2]);
+                int totalBytesIn = Convert.ToInt32(lines[record_line].Split(',')[2]);
                 // Cumulative bytes are divided by elapsed seconds; a run under one second divides
                 // by 1.
-                m_LOLCheckInfo.BytesPerSecIn = bytesPerSecIn /
+                m_LOLCheckInfo.BytesPerSecIn = totalBytesIn /
                     (m_CheckTime_Secs > 0 ? m_CheckTime_Secs : 1);
-                int bytesPerSecOut = Convert.ToInt32(lines[record_line].Split(',')[3]);
-                m_LOLCheckInfo.BytesPerSecOut = bytesPerSecOut /
+                int totalBytesOut = Convert.ToInt32(lines[record_line].Split(',')[3]);
+                m_LOLCheckInfo.BytesPerSecOut = totalBytesOut /
                     (m_CheckTime_Secs > 0 ? m_CheckTime_Secs : 1);
 
                 int sum = 0;
@@ -206,7 +206,7 @@ namespace NetworkCheck.FuncWindow
             DirectoryInfo root = new DirectoryInfo(dir);
             string file = string.Empty;
             DateTime targetDay = DateTime.MinValue;
-            DateTime latest = DateTime.MinValue;
+            DateTime earliest = DateTime.MinValue;
             try
             {
                 // On the first run, this picks the file with the earliest creation time among
@@ -223,9 +223,9 @@ namespace NetworkCheck.FuncWindow
                             }
                             if (item.CreationTime >= targetDay)
                             {
-                                if (latest == DateTime.MinValue || item.CreationTime <= latest)
+                                if (earliest == DateTime.MinValue || item.CreationTime <= earliest)
                                 {
-                                    latest = item.CreationTime;
+                                    earliest = item.CreationTime;
                                     file = item.FullName;
                                 }
                             }
@@ -234,7 +234,7 @@ namespace NetworkCheck.FuncWindow
 
                     // With no match this stores DateTime.MinValue, so the next run accepts any
                     // file.
-                    m_LastCheckFileCreatTime = latest.ToString();
+                    m_LastCheckFileCreatTime = earliest.ToString();
                 }
                 else
                 {
@@ -422,23 +422,23 @@ namespace NetworkCheck.FuncWindow
             string lolInstallPath = string.Empty;
             try
             {
-                bool b1 = false;
+                bool isFound = false;
                 // Tries the native registry path first, then the WOW6432Node path that 32-bit
                 // installs use on 64-bit Windows. A key without an InstallPath value throws, and
                 // the method returns an empty string.
-                RegistryKey r1 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Tencent\\LOL\\");
-                if (r1 != null)
+                RegistryKey lolKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Tencent\\LOL\\");
+                if (lolKey != null)
                 {
-                    using (r1) lolInstallPath = r1.GetValue("InstallPath").ToString();
-                    b1 = true;
+                    using (lolKey) lolInstallPath = lolKey.GetValue("InstallPath").ToString();
+                    isFound = true;
                 }
-                if (!b1)
+                if (!isFound)
                 {
-                    r1 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\WOW6432Node\\Tencent\\LOL\\");
-                    if (r1 != null)
+                    lolKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\WOW6432Node\\Tencent\\LOL\\");
+                    if (lolKey != null)
                     {
-                        using (r1) lolInstallPath = r1.GetValue("InstallPath").ToString();
-                        b1 = true;
+                        using (lolKey) lolInstallPath = lolKey.GetValue("InstallPath").ToString();
+                        isFound = true;
                     }
                 }
             }

@@ -111,33 +111,30 @@ namespace NetworkCheck.FuncWindow
                 double total = 0;
                 NetTestHelper.m_WebAverage = 0;
                 int count = 0;
-                double d;
-                foreach (double i in NetTestHelper.m_LanWebTime)
+                foreach (double webTime in NetTestHelper.m_LanWebTime)
                 {
-                    d = i;
                     // A value of 0 or below counts as "not measured" (DataInit uses -1) and is
                     // left out of both the sum and the count.
-                    if (d > 0)
+                    if (webTime > 0)
                     {
                         // Slow pages are capped so one timeout cannot dominate. For example, LAN
                         // {1.5, -1, 12, 0.5} and WAN all -1 gives (1.5 + 10 + 0.5) / 3 = 4.
-                        if (d > 10)//大于10S算10S
+                        if (webTime > 10)//大于10S算10S
                             total += 10;
                         else
-                            total += d;
+                            total += webTime;
                         count++;
                     }
                 }
 
-                foreach (double i in NetTestHelper.m_WanWebTime)
+                foreach (double webTime in NetTestHelper.m_WanWebTime)
                 {
-                    d = i;
-                    if (d > 0)
+                    if (webTime > 0)
                     {
-                        if (d > 10)//大于10S算10S
+                        if (webTime > 10)//大于10S算10S
                             total += 10;
                         else
-                            total += d;
+                            total += webTime;
                         count++;
                     }
                 }
@@ -292,16 +289,16 @@ namespace NetworkCheck.FuncWindow
         /// </summary>
         private static bool IsIp4address(string ipaddress)
         {
-            string[] arr = ipaddress.Split('.');
-            if (arr.Length != 4)
+            string[] octets = ipaddress.Split('.');
+            if (octets.Length != 4)
                 return false;
-            foreach (string item in arr)
+            foreach (string item in octets)
             {
                 if (Convert.ToInt32(item) < 0 || Convert.ToInt32(item) > 255)
                     return false;
             }
             // A first octet of 169 (link-local), 0 or 127 (loopback) is not reported.
-            if (Convert.ToInt32(arr[0]) == 169 || Convert.ToInt32(arr[0]) == 0 || Convert.ToInt32(arr[0]) == 127)
+            if (Convert.ToInt32(octets[0]) == 169 || Convert.ToInt32(octets[0]) == 0 || Convert.ToInt32(octets[0]) == 127)
                 return false;
             return true;
         }
@@ -312,8 +309,8 @@ namespace NetworkCheck.FuncWindow
         /// </summary>
         private static bool IsAddressExist(string OldIp, string NewIp)
         {
-            string[] arr = OldIp.Split('/');
-            foreach (string item in arr)
+            string[] addresses = OldIp.Split('/');
+            foreach (string item in addresses)
             {
                 if (item.Equals(NewIp))
                     return true;
@@ -334,9 +331,9 @@ namespace NetworkCheck.FuncWindow
                     {
                         // Only interfaces typed Ethernet are read, so wireless adapters, which
                         // report a different type, are skipped.
-                        bool hasWlan = item.NetworkInterfaceType == NetworkInterfaceType.Ethernet;
+                        bool isEthernet = item.NetworkInterfaceType == NetworkInterfaceType.Ethernet;
 
-                        if (hasWlan)
+                        if (isEthernet)
                         {
                             IPInterfaceProperties property = item.GetIPProperties();
                             int index = property.DnsAddresses.Count;
@@ -374,9 +371,9 @@ namespace NetworkCheck.FuncWindow
                     NetworkInterface[] nics = NetworkInterface.GetAllNetworkInterfaces();
                     foreach (var item in nics)
                     {
-                        bool hasWlan = item.NetworkInterfaceType == NetworkInterfaceType.Ethernet;
+                        bool isEthernet = item.NetworkInterfaceType == NetworkInterfaceType.Ethernet;
 
-                        if (hasWlan)
+                        if (isEthernet)
                         {
                             IPInterfaceProperties property = item.GetIPProperties();
                             int index = property.UnicastAddresses.Count;
@@ -414,9 +411,9 @@ namespace NetworkCheck.FuncWindow
                     NetworkInterface[] nics = NetworkInterface.GetAllNetworkInterfaces();
                     foreach (var item in nics)
                     {
-                        bool hasWlan = item.NetworkInterfaceType == NetworkInterfaceType.Ethernet;
+                        bool isEthernet = item.NetworkInterfaceType == NetworkInterfaceType.Ethernet;
 
-                        if (hasWlan)
+                        if (isEthernet)
                         {
                             IPInterfaceProperties property = item.GetIPProperties();
                             int index = property.GatewayAddresses.Count;
@@ -458,9 +455,9 @@ namespace NetworkCheck.FuncWindow
                         // This takes the text between the second pair of double quotes. For
                         // example, {"k": "v"} splits into five parts and gives v. On a failed
                         // request or a shorter reply the value stays "".
-                        string[] ss = sendResult.Split('"');
-                        if (ss.Length > 4)
-                            m_WanIP = ss[3].Replace("\"", "");
+                        string[] parts = sendResult.Split('"');
+                        if (parts.Length > 4)
+                            m_WanIP = parts[3].Replace("\"", "");
                     }
                     return NetTestHelper.m_WanIP;
                 }
@@ -524,7 +521,7 @@ namespace NetworkCheck.FuncWindow
                 // The template takes 29 placeholders, {0} to {28}. Their order must match
                 // Setting.Submit_NetTestStat_Url exactly. Each property here is read at this
                 // moment, so DNS, IP, gateway and WAN IP are queried again on every send.
-                string _validateInfo = string.Format(Setting.Submit_NetTestStat_Url,
+                string url = string.Format(Setting.Submit_NetTestStat_Url,
                     SUHelper.College.ToUrlUTF8Encode(),
                     SUHelper.User.ToUrlUTF8Encode(),
                     StartTestTime.ToUrlUTF8Encode(),
@@ -561,21 +558,21 @@ namespace NetworkCheck.FuncWindow
                 int retryTimes = 20;
                 while (retryTimes-- > 0)
                 {
-                    bool bresult = StringHelper.HttpSendCoreOperation(_validateInfo, ref sendMark, "", 10000);
+                    bool bresult = StringHelper.HttpSendCoreOperation(url, ref sendMark, "", 10000);
                     // An attempt counts as delivered only if the HTTP call succeeds and the
                     // response body contains "true" somewhere.
                     if (bresult && sendMark.IndexOf("true") != -1)
                         break;
                     else
                     {
-                        string[] arraytemp = _validateInfo.Split('&');
-                        string retryvalue = arraytemp[arraytemp.Length - 1];
+                        string[] queryPairs = url.Split('&');
+                        string retryvalue = queryPairs[queryPairs.Length - 1];
                         int retrysigntemp = Convert.ToInt32(retryvalue.Split('=')[1]);
                         // The retry counter is the last query pair, "28={28}", and starts at 1.
                         // Everything up to the first "28=" is kept and the incremented count is
                         // appended, so "...&28=1" becomes "...&28=2" after the first failure. This
                         // only works while that pair is the last one in the template.
-                        _validateInfo = _validateInfo.Substring(0, _validateInfo.IndexOf("28=")) + "28=" + (retrysigntemp + 1).ToString();
+                        url = url.Substring(0, url.IndexOf("28=")) + "28=" + (retrysigntemp + 1).ToString();
                         ThreadHelper.Sleep(120000);
                     }
                 }
@@ -904,12 +901,12 @@ namespace NetworkCheck.FuncWindow
             {
                 if (!File.Exists(AplPath)) 
                     return;
-                List<string> linetmp = new List<string>(File.ReadAllLines(AplPath));
-                foreach (string tmp in linetmp)
+                List<string> lines = new List<string>(File.ReadAllLines(AplPath));
+                foreach (string line in lines)
                 {
-                    ZenveLin.NetDetect.Core.StringHelper.HttpSend(tmp, ref blnErroe);
+                    ZenveLin.NetDetect.Core.StringHelper.HttpSend(line, ref blnErroe);
                     if (!blnErroe)
-                        ZenveLin.NetDetect.Core.FileHelper.WriteLineFile(BackPath, true, tmp);
+                        ZenveLin.NetDetect.Core.FileHelper.WriteLineFile(BackPath, true, line);
                 }
                 // The .ini file is deleted, and the .back file, if any line was copied, takes its
                 // name. If nothing was copied, no .ini file remains.
@@ -933,12 +930,12 @@ namespace NetworkCheck.FuncWindow
             {
                 if (!File.Exists(AplPath))
                     return;
-                List<string> linetmp = new List<string>(File.ReadAllLines(AplPath));
-                foreach (string tmp in linetmp)
+                List<string> lines = new List<string>(File.ReadAllLines(AplPath));
+                foreach (string line in lines)
                 {
-                    ZenveLin.NetDetect.Core.StringHelper.HttpSend(tmp, ref blnErroe);
+                    ZenveLin.NetDetect.Core.StringHelper.HttpSend(line, ref blnErroe);
                     if (!blnErroe)
-                        ZenveLin.NetDetect.Core.FileHelper.WriteLineFile(BackPath, true, tmp);
+                        ZenveLin.NetDetect.Core.FileHelper.WriteLineFile(BackPath, true, line);
                 }
                 File.Delete(AplPath);
                 if (File.Exists(BackPath))

@@ -123,7 +123,7 @@ namespace NetworkCheck.QRCode
             orderPosition.Y = firstY;
         }
 
-        private int sadness = 5;
+        private int logoSizeDivisor = 5;
 
         /// <summary>
         /// 整合LOGO到二维码
@@ -141,11 +141,11 @@ namespace NetworkCheck.QRCode
 
             //获取压缩的Logo和偏移位置
 
-            LoadGenerateLogo(maxWidth / sadness, maxHeight / sadness);
+            LoadGenerateLogo(maxWidth / logoSizeDivisor, maxHeight / logoSizeDivisor);
 
             //画Logo
             g.DrawImage(logoBmp,
-                 (qrCodeBmp.Width - maxWidth / sadness) / 2, (qrCodeBmp.Height - maxHeight / sadness) / 2);
+                 (qrCodeBmp.Width - maxWidth / logoSizeDivisor) / 2, (qrCodeBmp.Height - maxHeight / logoSizeDivisor) / 2);
 
             g.Dispose();
         }
@@ -187,7 +187,7 @@ namespace NetworkCheck.QRCode
             // Tall logos get a narrower width so the scaled height fits the box: 50 by 100 into 33
             // by 33 gives width 16 and height 32. Other logos take the full box width.
             if (logoSrcWidth < logoSrcHeight)
-                logoNewWidth = (int)((float)logoSrcWidth / (float)logoSrcHeight * maxThumbnailHeight);
+                logoNewWidth = (int)((float)logoSrcWidth / logoSrcHeight * maxThumbnailHeight);
 
             System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(newBitMap);
 
@@ -212,15 +212,11 @@ namespace NetworkCheck.QRCode
         /// <returns></returns>
         public static System.Drawing.Bitmap ZoomPic(System.Drawing.Bitmap objPic, int intWidth)
         {
-            System.Drawing.Bitmap objResPic = null;
-
             //等比缩放
-            int intHeight = (int)((float)intWidth / (float)objPic.Width * objPic.Height);
+            int intHeight = (int)((float)intWidth / objPic.Width * objPic.Height);
 
             //载入图片和设置图片大小
-            objResPic = new System.Drawing.Bitmap(objPic, intWidth, intHeight);
-
-            return objResPic;
+            return new System.Drawing.Bitmap(objPic, intWidth, intHeight);
         }
     }
 }
