@@ -22,7 +22,7 @@ namespace CyreLin
         const int ScreenInterval = 1000;
 
         int m_port;
-        int m_port2;
+        int m_screenPort;
         object m_lock = new object();
         Socket m_client;
         Socket m_screen;
@@ -43,10 +43,10 @@ namespace CyreLin
         public event ExecuteNullParamsEvent OnScreenSendHandler;
         public event ExecuteNullParamsEvent OnScreenCloseHandler;
 
-        public Service(int port, int port2)
+        public Service(int port, int screenPort)
         {
             m_port = port;
-            m_port2 = port2;
+            m_screenPort = screenPort;
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace CyreLin
         public void Run()
         {
             TcpListener listener = new TcpListener(IPAddress.Any, m_port);
-            TcpListener screenListener = new TcpListener(IPAddress.Any, m_port2);
+            TcpListener screenListener = new TcpListener(IPAddress.Any, m_screenPort);
             listener.Start();
             screenListener.Start();
             new Thread(() => ListenConnect(listener)) { IsBackground = true }.Start();

@@ -9,7 +9,7 @@ import sys
 
 out = sys.argv[1] if len(sys.argv) > 1 else "desk_screen.png"
 port = int(sys.argv[2]) if len(sys.argv) > 2 else 5566
-port2 = int(sys.argv[3]) if len(sys.argv) > 3 else 7566
+screen_port = int(sys.argv[3]) if len(sys.argv) > 3 else 7566
 
 
 def read_exact(sock, n):
@@ -30,7 +30,7 @@ with socket.create_connection(("127.0.0.1", port)) as conn:
         print("refused or ended")
         sys.exit(1)
     print("agreed")
-    with socket.create_connection(("127.0.0.1", port2)) as screen:
+    with socket.create_connection(("127.0.0.1", screen_port)) as screen:
         length = struct.unpack(">i", read_exact(screen, 4))[0]
         image = read_exact(screen, length)
     with open(out, "wb") as f:

@@ -18,8 +18,8 @@ namespace NetworkCheck.Tests
         [InlineData(false)]
         public void ServiceAnswersDeskAndShowsScreenOnlyWhenAgreed(bool agree)
         {
-            int port = HelpDesk.FreePort(), port2 = HelpDesk.FreePort();
-            var service = new Service(port, port2);
+            int port = HelpDesk.FreePort(), screenPort = HelpDesk.FreePort();
+            var service = new Service(port, screenPort);
             var closed = new ManualResetEvent(false);
             string requestIP = null;
             service.OnConnectRequestHandler += obj =>
@@ -38,7 +38,7 @@ namespace NetworkCheck.Tests
                 if (agree)
                 {
                     Assert.Equal("AGREE", answer);
-                    using (var screen = new TcpClient("127.0.0.1", port2))
+                    using (var screen = new TcpClient("127.0.0.1", screenPort))
                     {
                         var reader = new BinaryReader(screen.GetStream());
                         int length = IPAddress.NetworkToHostOrder(reader.ReadInt32());
@@ -57,7 +57,7 @@ namespace NetworkCheck.Tests
             Assert.Null(service.uniqueIP);
             Assert.Equal("127.0.0.1", service.BeforeIP);
             // Once ended, the screen port sends nothing.
-            using (var screen = new TcpClient("127.0.0.1", port2))
+            using (var screen = new TcpClient("127.0.0.1", screenPort))
             {
                 Assert.Equal(0, screen.GetStream().Read(new byte[4], 0, 4));
             }
