@@ -22,9 +22,9 @@ namespace NetworkCheck.Tests
             var service = new Service(port, screenPort);
             var closed = new ManualResetEvent(false);
             string requestIP = null;
-            service.OnConnectRequestHandler += obj =>
+            service.OnConnectRequestHandler += request =>
             {
-                requestIP = obj.IP;
+                requestIP = request.IP;
                 if (agree) service.AgreeConnection(); else service.CloseConnection();
             };
             service.OnCloseConnectHandler += () => closed.Set();
