@@ -146,8 +146,7 @@ namespace com.google.zxing
                 // A ReaderException moves on to the next reader. Other exceptions propagate.
                 try
                 {
-                    Result result = reader.decode(image, hints);
-                    return result;
+                    return reader.decode(image, hints);
                 }
                 catch (ReaderException re)
                 {
