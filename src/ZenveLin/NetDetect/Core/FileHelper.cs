@@ -418,8 +418,8 @@ namespace ZenveLin.NetDetect.Core
             // The result is under AppPath\temp, e.g. ("a.txt", "x") gives AppPath +
             // "temp\x\a.txt".
             if (folerName == "")
-                return GetPath(string.Format("{0}\\{1}", Setting.strTmpFolder, fileName));
-            return GetPath(string.Format("{0}\\{1}\\{2}", Setting.strTmpFolder, folerName, fileName));
+                return GetPath(string.Format("{0}\\{1}", "temp", fileName));
+            return GetPath(string.Format("{0}\\{1}\\{2}", "temp", folerName, fileName));
         }
 
         /// <summary>
@@ -478,7 +478,7 @@ namespace ZenveLin.NetDetect.Core
             // name.
             bool isFullPath = false;
             if (!IsExist(fileName, ref isFullPath))
-                return Setting.strHostNameDefaultValue;
+                return "Zenvelin";
 
             var lines = FileHelper.ReadFile(fileName);
             foreach(var line in lines)
@@ -486,12 +486,12 @@ namespace ZenveLin.NetDetect.Core
                 // Only the first line containing "hostname" is examined. The word after the first
                 // token containing "hostname" is returned, e.g. "hostname R1" gives "R1". If no
                 // word follows, the default is returned without reading further lines.
-                if (line.IndexOf(Setting.strHostName) >=0)
+                if (line.IndexOf("hostname") >=0)
                 {
                     string[] lineItems = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < lineItems.Length; i++)
                     {
-                        if (lineItems[i].IndexOf(Setting.strHostName) >= 0)
+                        if (lineItems[i].IndexOf("hostname") >= 0)
                         {
                             if (i + 1 < lineItems.Length)
                                 return lineItems[i + 1];
@@ -500,7 +500,7 @@ namespace ZenveLin.NetDetect.Core
                     break;
                 }
             }
-            return Setting.strHostNameDefaultValue;
+            return "Zenvelin";
         }
 
         /// <summary>
@@ -515,7 +515,7 @@ namespace ZenveLin.NetDetect.Core
             string extension = Path.GetExtension(renamefileName);
             string renameNoExtension = renamefileName.Substring(0, renamefileName.Length - extension.Length);
             // For example, "r.txt" with hostname R1 becomes "r_hostname(R1).txt".
-            return string.Format("{0}_{1}({2}){3}", renameNoExtension, Setting.strHostName, GetHostName(realFileName), extension);
+            return string.Format("{0}_{1}({2}){3}", renameNoExtension, "hostname", GetHostName(realFileName), extension);
         }
 
         public static string AddFinnalyUserNameToReNamefileName(string realFileName, string renamefileName, string finnalyUser)
@@ -523,7 +523,7 @@ namespace ZenveLin.NetDetect.Core
             string extension = Path.GetExtension(renamefileName);
             string renameNoExtension = renamefileName.Substring(0, renamefileName.Length - extension.Length);
             // For example, "r.txt" with user A becomes "r_客户名称(A).txt".
-            return string.Format("{0}_{1}({2}){3}", renameNoExtension, Setting.strFinnalyName, finnalyUser, extension);
+            return string.Format("{0}_{1}({2}){3}", renameNoExtension, "客户名称", finnalyUser, extension);
         }
 
         /// <summary>

@@ -102,7 +102,7 @@ namespace ZenveLin.NetDetect.Core
             // Stored statically, so a later StartWatch replaces the handler used by earlier
             // watchers.
             m_handler = callbackHandler;
-            var watch_helper = new FileWatchHelper(GetFileWatchPath(), Setting.F_FileWatchFileName,
+            var watch_helper = new FileWatchHelper(GetFileWatchPath(), "SupplicantResult.ini",
                 WatchCallBackHandler);
             watch_helper.StartWatch();
         }
@@ -126,7 +126,7 @@ namespace ZenveLin.NetDetect.Core
             {
                 // Returns empty without touching the file when Setting.IsSUVersion is false.
                 if (!Setting.IsSUVersion) return "";
-                var file_path = string.Format("{0}{1}", GetFileWatchPath(), Setting.F_FileWatchFileName);
+                var file_path = string.Format("{0}{1}", GetFileWatchPath(), "SupplicantResult.ini");
                 bool isFullPath = false;
                 if (!FileHelper.IsExist(file_path, ref isFullPath)) return "";
                 return ReadWatchFiles(file_path);
@@ -144,7 +144,7 @@ namespace ZenveLin.NetDetect.Core
             {
                 // The path is returned even if reading fails, so ReadWatchFilesBaseInfo can reuse
                 // it.
-                file_path = string.Format("{0}{1}", GetFileWatchPath(), Setting.F_FileWatchFileName);
+                file_path = string.Format("{0}{1}", GetFileWatchPath(), "SupplicantResult.ini");
                 SUHelper.ReadCollege(file_path);
             }
             catch (Exception)
@@ -168,7 +168,7 @@ namespace ZenveLin.NetDetect.Core
         {
             try
             {
-                var file_path = string.Format("{0}{1}", GetFileWatchPath(), Setting.F_FileWatchFileName);
+                var file_path = string.Format("{0}{1}", GetFileWatchPath(), "SupplicantResult.ini");
                 SUHelper.ReadUser(file_path);
             }
             catch (Exception)
